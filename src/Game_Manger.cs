@@ -387,7 +387,7 @@ public class Game_Manger : MonoBehaviour
                 try
                 {
                     Thread th2 = new Thread(() => {
-                        HTTP.Post(addUrl, dic);
+                        try { HTTP.Post(addUrl, dic); } catch (System.Exception) { }
                 });
                     th2.Start();
                 }

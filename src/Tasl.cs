@@ -19,8 +19,8 @@ public class Tasl : MonoBehaviour
 
 
             });
-            // Adds 5 coins through Save_File at tap time, before the close animation finishes.
-            Save_File.save_File.Save_Data_Gold(Save_File.save_File.Load_Gold() + 5);
+            // Adds 5 coins through Save at tap time, before the close animation finishes.
+            Save.Instance.Save_Data_Gold(int.Parse(Save.Instance.load_Data_Gold()) + 5);
         });
         NoButton.onClick.AddListener(() =>
         {

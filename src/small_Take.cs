@@ -30,7 +30,7 @@ public class small_Take : MonoBehaviour
     /// <summary>
     /// Opens the bubble, then shows each line for 2 s and closes it after the last.
     /// </summary>
-    public void Take_Smting(string[] take_mess)
+    public void Take_Smting(params string[] take_mess)
     {
         Take.gameObject.GetComponent<RectTransform>().DOScaleX(0.0189f, 0.2f).OnComplete(() =>
        {

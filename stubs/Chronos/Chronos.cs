@@ -1,0 +1,22 @@
+// Replacement for Chronos: GlobalClock has a key and a localTimeScale; a Timeline follows the
+// clock named by its key, and its deltaTime is Time.deltaTime times that clock's scale.
+using System.Linq;
+using UnityEngine;
+
+namespace Chronos
+{
+    public class GlobalClock : MonoBehaviour
+    {
+        public string key;
+        public float localTimeScale = 1;
+        public float timeScale => localTimeScale;
+    }
+
+    public class Timeline : MonoBehaviour
+    {
+        public string globalClockKey;
+        public GlobalClock clock => FindObjectsOfType<GlobalClock>().FirstOrDefault(c => c.key == globalClockKey);
+        public float timeScale => clock != null ? clock.localTimeScale : 1;
+        public float deltaTime => Time.deltaTime * timeScale;
+    }
+}
