@@ -589,7 +589,8 @@ public class Card_Manger : MonoBehaviour
         material.DOFloat(1, "_FadeAmount", 0.7f).OnComplete(() =>
         {
             // The drag icon is a separate object and has to be destroyed along with the card.
-            Destroy(card.GetComponent<DragUI>().Icon.gameObject);
+            if (card.GetComponent<DragUI>().Icon != null)
+                Destroy(card.GetComponent<DragUI>().Icon.gameObject);
             Destroy(card);
         });
         Update_Cards(dex,re);

@@ -44,8 +44,11 @@ public class Go_CardPack : MonoBehaviour
 
     }
 
+    public Card_Ctrl ctrl_Type;//卡包里的卡牌
+
     public void Go_Cards(Vector3 v3,Card_Ctrl ctrl_Type)
     {
+        this.ctrl_Type = ctrl_Type;
         this.gameObject.GetComponent<RectTransform>().position = v3;
         //卡牌进入1050，150 缩放到2.65，3.45
         //然后结束

@@ -114,9 +114,10 @@ namespace UnityEngine
         }
     }
 
-    // Parameters, and the events that a clip would fire: the host attaches a method name to a
-    // parameter (set true or triggered) or to "" (the clip that plays when the object becomes
-    // active), called by SendMessage after the delay; a repeating event loops with its period.
+    // Parameters, and the events that a clip would fire: the host attaches a method name (and the
+    // event's argument) to a parameter (set true or triggered) or to "" (the clip that plays when
+    // the object becomes active), called by SendMessage after the delay; a repeating event loops
+    // with its period.
     public class Animator : Behaviour
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -129,10 +130,11 @@ namespace UnityEngine
             public float delay;
             public string method;
             public bool repeat;
+            public object arg;
         }
 
-        public void AddEvent(string parameter, float delay, string method, bool repeat = false) =>
-            events.Add(new AnimEvent { parameter = parameter, delay = delay, method = method, repeat = repeat });
+        public void AddEvent(string parameter, float delay, string method, bool repeat = false, object arg = null) =>
+            events.Add(new AnimEvent { parameter = parameter, delay = delay, method = method, repeat = repeat, arg = arg });
 
         public void SetBool(string name, bool value)
         {
@@ -167,7 +169,7 @@ namespace UnityEngine
                 Engine.FrameTick -= tick;
                 if (!gameObject.activeInHierarchy)
                     return;
-                gameObject.SendMessage(e.method);
+                gameObject.SendMessage(e.method, e.arg);
                 if (e.repeat)
                     Schedule(e);
             };

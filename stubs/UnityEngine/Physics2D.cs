@@ -161,9 +161,10 @@ namespace UnityEngine
             }
             foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
             {
-                if (!p.Item1.destroyed && p.Item1.gameObject.activeInHierarchy)
+                // As Unity's callbacksOnDisable: a collider switched off still gets its exit.
+                if (!p.Item1.destroyed)
                     Engine.Send(p.Item1.gameObject, "OnTriggerExit2D", p.Item2);
-                if (!p.Item2.destroyed && p.Item2.gameObject.activeInHierarchy)
+                if (!p.Item2.destroyed)
                     Engine.Send(p.Item2.gameObject, "OnTriggerExit2D", p.Item1);
             }
             touching = now;
