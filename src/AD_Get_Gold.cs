@@ -61,11 +61,12 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
         // next tap.
         ATRewardedVideo.Instance.loadVideoAd("YOUR_REWARDED_PLACEMENT_ID", loadConfig);
         
-        Save.Instance.Save_Data_AdDay();
-        Updata_Time();
-        // Adds to the in-memory total first and then persists that total.
+        // Adds to the in-memory total first and then persists that total; the day is saved after,
+        // so the first reward of a day still pays the full amount.
         Scane_Mess.Instate.Gold += NowGold;
         Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
+        Save.Instance.Save_Data_AdDay();
+        Updata_Time();
 
 
     }

@@ -398,6 +398,8 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
             Quall = Card_Manger.Instance.Get_Card_Quality(card);
             Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card);
             ZZ_Card_Image.sprite = card_Mess.image;
+            buying.gameObject.transform.DOScale(new Vector3(1, 1, 0), 0.3f);
+            buying.Start_Buying(card_Mess, Re, Quall);
         }
         else
         {

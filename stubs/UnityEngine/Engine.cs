@@ -435,30 +435,39 @@ namespace UnityEngine
         public static int height = 1080;
     }
 
-    // Kept in one file under persistentDataPath, one "key\tvalue" a line.
+    // Kept in memory, as Unity does, and written to one file under persistentDataPath ("key\tvalue"
+    // a line) on Save, at exit, or when the save folder changes.
     public static class PlayerPrefs
     {
-        static string File => System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+        static string folder;
+        static Dictionary<string, string> values;
+        static bool dirty;
+
+        static PlayerPrefs() => AppDomain.CurrentDomain.ProcessExit += (s, e) => Save();
+
+        static string File => System.IO.Path.Combine(folder, "PlayerPrefs.txt");
 
         static Dictionary<string, string> Load()
         {
-            var d = new Dictionary<string, string>();
+            if (values != null && folder == Application.persistentDataPath)
+                return values;
+            Save();
+            folder = Application.persistentDataPath;
+            values = new Dictionary<string, string>();
             if (System.IO.File.Exists(File))
                 foreach (string line in System.IO.File.ReadAllLines(File))
                 {
                     int i = line.IndexOf('\t');
                     if (i > 0)
-                        d[line.Substring(0, i)] = line.Substring(i + 1);
+                        values[line.Substring(0, i)] = line.Substring(i + 1);
                 }
-            return d;
+            return values;
         }
 
         static void Set(string key, string value)
         {
-            var d = Load();
-            d[key] = value;
-            System.IO.Directory.CreateDirectory(Application.persistentDataPath);
-            System.IO.File.WriteAllLines(File, d.Select(p => p.Key + "\t" + p.Value));
+            Load()[key] = value;
+            dirty = true;
         }
 
         static string Get(string key) => Load().TryGetValue(key, out string v) ? v : null;
@@ -470,7 +479,14 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value);
         public static string GetString(string key, string def = "") => Get(key) ?? def;
         public static bool HasKey(string key) => Get(key) != null;
-        public static void Save() { }
+        public static void Save()
+        {
+            if (!dirty)
+                return;
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllLines(File, values.Select(p => p.Key + "\t" + p.Value));
+            dirty = false;
+        }
     }
 }
 
