@@ -271,7 +271,8 @@ public class CityTests
         Assert.Equal("火焰灾厄", T("Mess_Name"));
         Assert.Equal("造成范围伤害", T("Mess_Text"));
 
-        Run("click Rare_button");
+        Run("click Find", "wait 0.4", "click Rare_button");
+        Assert.Equal(1.3f, City.ScaleX("Find_Game"), 3);
         Assert.True(Shown("Rate_Panel"));
         Assert.False(Shown("Start_panelk") || Shown("Nor_mal_Panel") || Shown("Epic_Panel"));
         Run("click Epic_button");
