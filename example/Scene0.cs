@@ -8,10 +8,11 @@ public static class Scene0
 {
     public static void Build()
     {
-        // Kept across scenes: the save, the run state (it starts the ad SDK) and the music.
+        // Kept across scenes: the save, the run state and the music; Scane_Mess and AD start the ad SDK.
         GameObject dontDie = Make.Obj("Dont_Die");
         Make.Add<Save>(dontDie);
         Make.Add<Scane_Mess>(dontDie);
+        Make.Add<AD>(dontDie);
         dontDie.SetActive(true);
         GameObject dontDieMusic = Make.Obj("Dont_Die_Music");
         AudioSource bgm = Make.Add<AudioSource>(dontDieMusic, a => { a.clip = new AudioClip("城堡"); a.loop = true; a.isPlaying = true; });
@@ -23,7 +24,6 @@ public static class Scene0
             m.Audio = sfx;
         });
         dontDieMusic.SetActive(true);
-        Root<AD>("AD");
 
         GameObject time = Make.Obj("Time_manger");
         GlobalClock scanceClock = Make.Add<GlobalClock>(time, c => c.key = "Scance");
@@ -118,7 +118,8 @@ public static class Scene0
         vm.Stop_Button = Make.Button("Stop_Button", h, 850, 450);
         vm.Music_button = Make.Button("Music_button", h, 700, 450);
         vm.zt = Make.Image("zt", vm.Music_button.transform).gameObject;
-        Make.Add<Gold_View>(Make.Image("Gold_View", h, -600, 450).gameObject).text = Make.Text("Gold", h, "", -500, 450);
+        Text gold = Make.Text("Gold", h, "", -500, 450);
+        Make.Add<Gold_View>(gold.gameObject, g => g.text = gold);
         Button redPacket = Make.Button("RedPacket", h, -850, 300);
         redPacket.onClick.AddPersistentListener(Make.Add<Ads>(redPacket.gameObject), "Ads_Show");
         vm.Joy = joy.gameObject;
@@ -381,13 +382,6 @@ public static class Scene0
             g.Epic_list = new List<Card_Ctrl>();
         });
         gm.SetActive(true);
-    }
-
-    static void Root<T>(string name) where T : Component
-    {
-        GameObject g = Make.Obj(name);
-        Make.Add<T>(g);
-        g.SetActive(true);
     }
 
     // A panel (an Image) at a local position and uniform scale (0 = closed by scaling).
