@@ -124,19 +124,31 @@ namespace UnityEngine
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = -1) =>
             All(layerMask).Where(c => c.TouchesBox(point, size / 2)).ToArray();
 
-        // Marches along the ray in small steps and returns the first collider met.
+        // The nearest collider along the ray: slab test against each box (a circle as its box).
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = 1000, int layerMask = -1)
         {
             Vector2 d = direction.normalized;
-            var cols = All(layerMask).ToList();
-            for (float t = 0; t <= distance; t += Math.Max(distance / 50, 0.002f))
+            RaycastHit2D best = default;
+            foreach (Collider2D c in All(layerMask))
             {
-                Vector2 p = origin + d * t;
-                foreach (Collider2D c in cols)
-                    if (c.TouchesCircle(p, 0))
-                        return new RaycastHit2D { collider = c, point = p, distance = t };
+                Vector2 lo = c.Center - c.Half, hi = c.Center + c.Half;
+                float near = 0, far = distance;
+                if (!Slab(origin.x, d.x, lo.x, hi.x, ref near, ref far) || !Slab(origin.y, d.y, lo.y, hi.y, ref near, ref far))
+                    continue;
+                if (best.collider == null || near < best.distance)
+                    best = new RaycastHit2D { collider = c, point = origin + d * near, distance = near };
             }
-            return default;
+            return best;
+        }
+
+        static bool Slab(float o, float d, float lo, float hi, ref float near, ref float far)
+        {
+            if (Math.Abs(d) < 1e-6f)
+                return o >= lo && o <= hi;
+            float t1 = (lo - o) / d, t2 = (hi - o) / d;
+            near = Math.Max(near, Math.Min(t1, t2));
+            far = Math.Min(far, Math.Max(t1, t2));
+            return near <= far;
         }
 
         internal static void Clear() => touching.Clear();
