@@ -18,5 +18,13 @@ namespace Chronos
         public GlobalClock clock => FindObjectsOfType<GlobalClock>().FirstOrDefault(c => c.key == globalClockKey);
         public float timeScale => clock != null ? clock.localTimeScale : 1;
         public float deltaTime => Time.deltaTime * timeScale;
+
+        // As in Chronos, the timeline drives the speed of its object's Animator.
+        void Update()
+        {
+            Animator a = GetComponent<Animator>();
+            if (a != null)
+                a.speed = timeScale;
+        }
     }
 }

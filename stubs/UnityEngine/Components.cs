@@ -158,11 +158,15 @@ namespace UnityEngine
 
         void Schedule(AnimEvent e)
         {
-            float due = Time.time + e.delay;
+            // The clip plays at the Animator's speed (a Chronos Timeline sets it to its clock's).
+            float left = e.delay;
+            int frame = Time.frameCount;
             Action<float> tick = null;
             tick = dt =>
             {
-                if (destroyed || Time.time < due)
+                if (Time.frameCount != frame)
+                    left -= dt * speed;
+                if (destroyed || left > 1e-5f)
                     return;
                 Engine.FrameTick -= tick;
                 if (!gameObject.activeInHierarchy)

@@ -47,7 +47,8 @@ namespace UnityEngine
         internal virtual float Radius => -1;
         public Bounds bounds => new Bounds(Center, Half * 2);
 
-        internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy;
+        // A box scaled to no width or height has no shape, as in Unity.
+        internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy && (Radius >= 0 || Half.x > 0 && Half.y > 0);
 
         // Distance test against a box or a circle.
         internal bool Overlaps(Collider2D o)
