@@ -49,7 +49,7 @@ public static class Scene1
             Enemy<Emeny_Ghost>("幽灵", false, (e, g) =>
             {
                 e.At = 1; e.Heath = 2; e.speed = 1; e.Over = over;
-                Weapon(g, 0, 0.8f, 1);
+                Weapon(g, 0, 2, 1.6f);
             }),
             Enemy<mage_Enemy>("法师", false, (e, g) =>
             {

@@ -303,7 +303,7 @@ public class Game_Manger : MonoBehaviour
                 if (div_num <= 768f * (Total.total.Get_pro() / 100f))
                 {
                     print("抽到卡牌了");
-                    int num = Random.Range(0, 20);
+                    int num = Random.Range(0, 15);
                     print("抽到卡牌了   cardtype"+num);
                     Card_Ctrl card = GetCard_Ctrl(num);
 
