@@ -95,10 +95,10 @@ public class Fallknight : MonoBehaviour,Enemy
     }
     public void Destory_Enemy()
     {
-        // Boss death opens the exit and sets Now_fall true on the manager.
+        // Boss death opens the exit and ends the manager's shadow phases.
         Total.total.Emeny_num++;
         GO_Next.Go_next.DoTizi();
-        FindObjectOfType<Fall_manger>().Now_fall =true;
+        FindObjectOfType<Fall_manger>().Now_fall =false;
         XueTiao.transform.parent.DOScaleX(0, 0.5f);
         Destroy(gameObject);
     }

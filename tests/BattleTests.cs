@@ -213,13 +213,19 @@ public class BattleTests
         GameObject knight = GameObject.Find("堕落骑士");
         Assert.NotNull(knight);
         Assert.Equal(0.36f, GameObject.Find("Yueying_Boold").transform.localScale.x, 2);
-        P.Heath = 30;
+        P.Heath = 100;
+        // A shadow phase (every 20 s, 6 in 10): the knight vanishes while shadows fly in from the
+        // markers and explode.
+        Until(() => GameObject.Find("月影(Clone)") != null, 62);
+        Assert.Null(GameObject.Find("堕落骑士"));
+        Until(() => knight.activeSelf, 12);
         Fight(knight);
         Assert.False(knight);
-        Assert.True(P.Heath < 30);
+        Assert.True(P.Heath < 100);
         Assert.Equal(2, Total.total.Emeny_num);
         Host.Wait(1.1f);
         Assert.False(GO_Next.Go_next.tizi);
+        Assert.False(UnityEngine.Object.FindObjectOfType<Fall_manger>().Now_fall);
         NoErrors();
     }
 
