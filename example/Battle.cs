@@ -168,20 +168,31 @@ public static class Battle
     public static Card_Manger Hand(Transform canvas, Camera camera, GameObject move_UI)
     {
         Sprite[] images = Make.Sprites("card", 15);
-        GameObject Icon(string name)
+        // An icon's Att clip: it sticks to the enemy, hits it (damage) or the area around (Flame's
+        // Boom_Ctrl, damage 0), then hides.
+        GameObject Icon(string name, int damage)
         {
             GameObject i = Make.Sprite2D(name, null, 0, 0);
             Make.Add<CircleCollider2D>(i, c => { c.radius = 0.5f; c.isTrigger = true; });
             Make.Sprite2D("Icon_mark", i.transform, 0, 0);
             GameObject add = Make.Sprite2D("Add_Boold", i.transform, 0, 1);
             add.SetActive(false);
-            Make.Add<Animator>(i);
+            Animator anim = Make.Add<Animator>(i);
+            anim.AddEvent("Att", 0.1f, "Set_Parse");
+            if (damage > 0)
+                anim.AddEvent("Att", 0.3f, "Injuer_This", arg: damage);
+            else
+            {
+                Make.Add<Boom_Ctrl>(i, b => b.targetLayer = LayerMask.GetMask("Emeny"));
+                anim.AddEvent("Att", 0.3f, "BoomDO");
+            }
+            anim.AddEvent("Att", 0.5f, "Anim_False");
             Make.Add<Icon_Find>(i, f => f.Add_Boold = add);
             Make.Prefab(i);
             i.SetActive(false);
             return i;
         }
-        GameObject[] icons = { Icon("Att_Icon"), Icon("Super_Icon"), Icon("Flame_Icon") };
+        GameObject[] icons = { Icon("Att_Icon", 1), Icon("Super_Icon", 3), Icon("Flame_Icon", 0) };
 
         GameObject card = Make.Obj("Card");
         Make.Add<Image>(card);
@@ -222,7 +233,7 @@ public static class Battle
         });
         Button roll = Make.Button("Card_rool_out", canvas, 860, -200);
         Make.Image("Card_rool_icon", roll.transform).color = new Color(1, 1, 1, 0);
-        Image delete = Make.Image("Delete_obj", canvas, 0, 400);
+        Image delete = Make.Image("Delete_obj", canvas, -250, -480);
         delete.color = new Color(1, 1, 1, 0);
         GameObject dont_Move = Make.Obj("Dont_Move_cards", canvas);
         dont_Move.SetActive(false);

@@ -44,8 +44,15 @@ public static class Host
         }
     }
 
-    public static GameObject Find(string name) =>
-        GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
+    // NAME#N: the Nth active object of that name (from 1), e.g. the hand's second card "Card(Clone)#2".
+    public static GameObject Find(string name)
+    {
+        int n = name.LastIndexOf('#');
+        GameObject g = n > 0 && int.TryParse(name.Substring(n + 1), out int i)
+            ? UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(o => o.name == name.Substring(0, n)).ElementAtOrDefault(i - 1)
+            : GameObject.Find(name);
+        return g ?? throw new ArgumentException("no active object named " + name);
+    }
 
     // A point on the screen: UI objects sit in screen pixels, world objects go through the camera.
     public static Vector2 ScreenPoint(GameObject g) =>

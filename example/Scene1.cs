@@ -109,7 +109,7 @@ public static class Scene1
             g.SetActive(true);
     }
 
-    static GameObject Backdrop(int i)
+    public static GameObject Backdrop(int i)
     {
         GameObject g = Make.Obj("Scance" + i);
         foreach (string part in new[] { "地面", "墙面" })
@@ -117,7 +117,7 @@ public static class Scene1
         return g;
     }
 
-    static void Wall(GameObject walls, float x, float y, float w, float h) => Make.Sprite2D("墙", walls.transform, x, y, w, h, false, null, "Wall");
+    public static void Wall(GameObject walls, float x, float y, float w, float h) => Make.Sprite2D("墙", walls.transform, x, y, w, h, false, null, "Wall");
 
     // A root whose children stand at the given x, y pairs.
     static GameObject Points(string name, params float[] xy)
@@ -138,7 +138,7 @@ public static class Scene1
 
     // An enemy prefab: body on the "Emeny" layer, the scene's clock, a spawn clip that ends in
     // DO_True; with a weapon, its Att clip shows the Emeny_Weaspon hitbox and ends in CanMove_emeny.
-    static GameObject Enemy<T>(string name, bool weapon, Action<T, GameObject> wire) where T : MonoBehaviour
+    public static GameObject Enemy<T>(string name, bool weapon, Action<T, GameObject> wire) where T : MonoBehaviour
     {
         GameObject g = Make.Sprite2D(name, null, 0, 0, 0.8f, 1, false, "Emeny", "Emeny");
         g.transform.localScale = new Vector3(0.83f, 0.9f, 1);

@@ -511,6 +511,7 @@ public class Card_Manger : MonoBehaviour
                     // once the card's animation is done.
                     Add_Re();
                     Instance.Beyond = false;
+                    New_Cardslist.Remove(Bey_Card);
                     Destroy(Bey_Card);
                     Instance.Dont_Move_cards.SetActive(false);
                 });

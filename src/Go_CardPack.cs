@@ -64,6 +64,7 @@ public class Go_CardPack : MonoBehaviour
         {
            Card_Manger.Instance.Beyond = false;
             Card_Manger.Instance.Bey_Card = null;
+            Card_Manger.Instance.New_Cardslist.Remove(this.gameObject);
 
             Image image = Card_image.GetComponent<Image>();
 

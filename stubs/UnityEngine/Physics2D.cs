@@ -129,7 +129,8 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = 1000, int layerMask = -1)
         {
             Vector2 d = direction.normalized;
-            var cols = All(layerMask).ToList();
+            // Only the colliders within reach of the ray.
+            var cols = All(layerMask).Where(c => c.TouchesCircle(origin, distance)).ToList();
             for (float t = 0; t <= distance; t += Math.Max(distance / 50, 0.002f))
             {
                 Vector2 p = origin + d * t;
@@ -152,8 +153,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider2D a = cols[i], b = cols[j];
+                    // A pair keeps its key when the two swap order (one moved in the hierarchy).
                     if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b))
-                        now.Add((a, b));
+                        now.Add(touching.Contains((b, a)) ? (b, a) : (a, b));
                 }
             foreach (var p in now.Where(p => !touching.Contains(p)).ToList())
             {
