@@ -63,7 +63,7 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         Card_Manger.Instance.Show_Delet_Obj(false);
         if (On_Delet)
         {
-            Delet_Card();
+            Leave_Hand();
             return;
         }
         if (transform.localPosition.y <= card.Pos.y + Field_Height)
@@ -88,14 +88,16 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         {
             Use_Card(card.card_Catrl);
         }
-        Card_Manger.Instance.Card_Des(material, card.Card_index, gameObject);
+        Leave_Hand();
     }
 
     /// <summary>
-    /// With a dropped card waiting (Beyond), the discarded card's place goes to it.
+    /// The card leaves the hand, played or discarded; with a dropped card waiting (Beyond), its
+    /// place goes to that card.
     /// </summary>
-    void Delet_Card()
+    void Leave_Hand()
     {
+        enabled = false;//褪色中的卡牌不能再拖
         Card_Manger manger = Card_Manger.Instance;
         if (manger.Beyond && manger.Bey_Card != null)
         {

@@ -132,9 +132,10 @@ public class CardTests
         Game.Run("wait 2", "click Destry_Button", "wait 1.5");
         Assert.Null(Game.Find("Go_CardPack(Clone)"));
         Assert.Equal(4, Hand.Cards.Length);
+        // It waits too; playing a hand card takes it in as well.
         Hand.Add_New_Card(Goblin.gameObject, Card_Ctrl.TimeLow);
-        Game.Run("wait 2");
-        Assert.True(Hand.Beyond);
+        Game.Run("wait 2", "drag Card(Clone)#1 Player", "wait 2");
+        Assert.Equal(new[] { "Protect", "Speedup", "Iron_Axe", "TimeLow" }, Kinds);
         No_Errors();
     }
 
