@@ -164,8 +164,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider2D a = cols[i], b = cols[j];
+                    // A pair keeps its key when the two swap order (one moved in the hierarchy).
                     if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b))
-                        now.Add((a, b));
+                        now.Add(touching.Contains((b, a)) ? (b, a) : (a, b));
                 }
             foreach (var p in now.Where(p => !touching.Contains(p)).ToList())
             {
