@@ -27,9 +27,11 @@ public static class Battle
         Make.Add<Save>(die);
         Make.Add<Scane_Mess>(die);
         GameObject music = Make.Obj("Dont_Die_Music");
-        AudioSource bgm = Make.Add<AudioSource>(music, a => { a.clip = new AudioClip("bgm"); a.loop = true; a.playOnAwake = true; a.isPlaying = true; });
+        AudioSource bgm = Make.Add<AudioSource>(music, a => { a.clip = new AudioClip("城堡"); a.loop = true; a.playOnAwake = true; a.isPlaying = true; });
         AudioSource fx = Make.Add<AudioSource>(Make.Obj("Audio", music.transform));
-        Make.Add<Music_Ctrl>(music, m => { m.audioSource = bgm; m.Audio = fx; m.audios = Enumerable.Range(0, 5).Select(i => new AudioClip("audio" + i)).ToArray(); });
+        // 0 拉姆, 1 击杀, 2 界面消失, 3 发现敌人, 4 游戏结束 (Music_Ctrl.Player_Music)
+        string[] clips = { "拉姆", "击杀", "界面消失", "发现敌人", "游戏结束" };
+        Make.Add<Music_Ctrl>(music, m => { m.audioSource = bgm; m.Audio = fx; m.audios = clips.Select(n => new AudioClip(n)).ToArray(); });
         die.SetActive(true);
         music.SetActive(true);
         return new[] { die, music };

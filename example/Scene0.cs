@@ -9,21 +9,9 @@ public static class Scene0
     public static void Build()
     {
         // Kept across scenes: the save, the run state and the music; Scane_Mess and AD start the ad SDK.
-        GameObject dontDie = Make.Obj("Dont_Die");
-        Make.Add<Save>(dontDie);
-        Make.Add<Scane_Mess>(dontDie);
+        GameObject[] kept = Battle.Kept();
+        GameObject dontDie = kept[0], dontDieMusic = kept[1];
         Make.Add<AD>(dontDie);
-        dontDie.SetActive(true);
-        GameObject dontDieMusic = Make.Obj("Dont_Die_Music");
-        AudioSource bgm = Make.Add<AudioSource>(dontDieMusic, a => { a.clip = new AudioClip("城堡"); a.loop = true; a.isPlaying = true; });
-        AudioSource sfx = Make.Add<AudioSource>(dontDieMusic);
-        Make.Add<Music_Ctrl>(dontDieMusic, m =>
-        {
-            m.audios = new[] { new AudioClip("拉姆"), new AudioClip("击杀"), new AudioClip("界面消失"), new AudioClip("发现敌人"), new AudioClip("游戏结束") };
-            m.audioSource = bgm;
-            m.Audio = sfx;
-        });
-        dontDieMusic.SetActive(true);
 
         GameObject time = Make.Obj("Time_manger");
         GlobalClock scanceClock = Make.Add<GlobalClock>(time, c => c.key = "Scance");
