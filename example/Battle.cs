@@ -37,6 +37,19 @@ public static class Battle
         return new[] { die, music };
     }
 
+    // What every fight scene holds: the canvas, the camera, the clocks, the end panel, the player
+    // (at x, on the floor), the HUD and the hand.
+    public static (GameObject, Camera, Time_manger, Draw_card_Manger, Player, View_manger, Card_Manger) Fight(float x)
+    {
+        GameObject canvas = Make.Canvas();
+        Camera camera = Camera();
+        Time_manger time = Clocks();
+        Draw_card_Manger end = End_Panel(canvas.transform);
+        Player player = Player(x, -0.5f, canvas.transform, end.gameObject);
+        View_manger view = Hud(canvas.transform, player.gameObject, out GameObject move_UI);
+        return (canvas, camera, time, end, player, view, Hand(canvas.transform, camera, move_UI));
+    }
+
     public static Timeline Clocked(GameObject g, string key) => Make.Add<Timeline>(g, t => t.globalClockKey = key);
 
     // A clip's hit frames: the part shows from on to off seconds after the parameter fires.

@@ -9,20 +9,10 @@ public static class Scene1
 {
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Camera camera = Battle.Camera();
-        Time_manger time = Battle.Clocks();
-        Draw_card_Manger end = Battle.End_Panel(canvas.transform);
-        Player player = Battle.Player(0, -0.5f, canvas.transform, end.gameObject);
-        View_manger view = Battle.Hud(canvas.transform, player.gameObject, out GameObject move_UI);
-        Card_Manger hand = Battle.Hand(canvas.transform, camera, move_UI);
+        var (canvas, camera, time, end, player, view, hand) = Battle.Fight(0);
         GameObject[] scance = { Backdrop(0), Backdrop(1), Backdrop(2) };
         Game_Manger game = Battle.Game_Manger(player, view.Joy.GetComponent<Joystick>(), end, scance);
-        GameObject walls = Make.Obj("Walls");
-        Wall(walls, 0, 2.6f, 12, 1);
-        Wall(walls, 0, -3.3f, 12, 1);
-        Wall(walls, -5.7f, 0, 1, 8);
-        Wall(walls, 5.7f, 0, 1, 8);
+        GameObject walls = Walls();
 
         GameObject mage_Pos = Points("法师移动位置", -3.5f, 1.5f, 3.5f, 1.5f, -3.5f, -2, 3.5f, -2);
         GameObject ladder_Pos = Points("梯子位置", -4.5f, -2.2f, 4.5f, -2.2f, -4.5f, 1.5f, 4.5f, 1.5f);
@@ -117,7 +107,18 @@ public static class Scene1
         return g;
     }
 
-    public static void Wall(GameObject walls, float x, float y, float w, float h) => Make.Sprite2D("墙", walls.transform, x, y, w, h, false, null, "Wall");
+    static void Wall(GameObject walls, float x, float y, float w, float h) => Make.Sprite2D("墙", walls.transform, x, y, w, h, false, null, "Wall");
+
+    // The arena's four walls.
+    public static GameObject Walls()
+    {
+        GameObject walls = Make.Obj("Walls");
+        Wall(walls, 0, 2.6f, 12, 1);
+        Wall(walls, 0, -3.3f, 12, 1);
+        Wall(walls, -5.7f, 0, 1, 8);
+        Wall(walls, 5.7f, 0, 1, 8);
+        return walls;
+    }
 
     // A root whose children stand at the given x, y pairs.
     static GameObject Points(string name, params float[] xy)

@@ -9,21 +9,11 @@ public static class Scene2
 {
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Camera camera = Battle.Camera();
-        Time_manger time = Battle.Clocks();
-        Draw_card_Manger end = Battle.End_Panel(canvas.transform);
-        Player player = Battle.Player(-3, -0.5f, canvas.transform, end.gameObject);
-        View_manger view = Battle.Hud(canvas.transform, player.gameObject, out GameObject move_UI);
-        Card_Manger hand = Battle.Hand(canvas.transform, camera, move_UI);
+        var (canvas, camera, time, end, player, view, hand) = Battle.Fight(-3);
         hand.Is_Teatching = true;
         GameObject scance = Scene1.Backdrop(0);
         Game_Manger game = Battle.Game_Manger(player, view.Joy.GetComponent<Joystick>(), end, new[] { scance });
-        GameObject walls = Make.Obj("Walls");
-        Scene1.Wall(walls, 0, 2.6f, 12, 1);
-        Scene1.Wall(walls, 0, -3.3f, 12, 1);
-        Scene1.Wall(walls, -5.7f, 0, 1, 8);
-        Scene1.Wall(walls, 5.7f, 0, 1, 8);
+        GameObject walls = Scene1.Walls();
 
         GameObject over = Make.Sprite2D("Over", null, 0, 0);
         Make.Add<Time_Des>(over);
