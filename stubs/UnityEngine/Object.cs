@@ -168,7 +168,7 @@ namespace UnityEngine
                     bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                     if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
                         continue;
-                    if (f.IsNotSerialized || f.IsInitOnly && !engine)
+                    if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly && !engine)
                         continue;
                     f.SetValue(dst, remap(f.GetValue(this)));
                 }
