@@ -5,10 +5,7 @@ using System.Collections.Generic;
 
 namespace AnyThinkAds.Api
 {
-    public class ATCallbackInfo
-    {
-        public string adsource_id = "";
-    }
+    public class ATCallbackInfo { }
 
     public interface ATSDKInitListener
     {

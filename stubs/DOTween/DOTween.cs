@@ -12,7 +12,6 @@ namespace DG.Tweening
     public delegate void TweenCallback();
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum Ease { Linear, OutQuad, InQuad, InOutQuad }
 
     public class Tween
     {
@@ -21,12 +20,11 @@ namespace DG.Tweening
         internal Func<Action<float>> begin;
         Action<float> apply;
         internal TweenCallback onComplete;
-        internal bool killed;
 
         // Returns false once finished.
         internal bool Step(float dt)
         {
-            if (killed || target is UnityEngine.Object o && !o)
+            if (target is UnityEngine.Object o && !o)
                 return false;
             if (apply == null)
                 apply = begin();
@@ -38,8 +36,6 @@ namespace DG.Tweening
             onComplete?.Invoke();
             return false;
         }
-
-        public void Kill(bool complete = false) => killed = true;
     }
 
     public class Tweener : Tween { }
@@ -86,8 +82,6 @@ namespace DG.Tweening
             tweens.Clear();
             hooked = false;
         }
-
-        public static int Kill(object target) => tweens.Where(t => t.target == target).Select(t => t.killed = true).Count();
     }
 
     public static class TweenSettingsExtensions
@@ -97,7 +91,6 @@ namespace DG.Tweening
             t.onComplete = action;
             return t;
         }
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
     }
 
     public static class ShortcutExtensions
@@ -139,8 +132,6 @@ namespace DG.Tweening
         public static Tweener DOFade(this Graphic g, float to, float d) => Num(g, d, () => g.color.a, a => g.color = Fade(g.color, a), to);
         public static Tweener DOColor(this Graphic g, Color to, float d) =>
             DOTween.Add(g, d, () => { Color from = g.color; return t => g.color = Color.Lerp(from, to, t); });
-        public static Tweener DOColor(this SpriteRenderer r, Color to, float d) =>
-            DOTween.Add(r, d, () => { Color from = r.color; return t => r.color = Color.Lerp(from, to, t); });
         public static Tweener DOFillAmount(this Image i, float to, float d) => Num(i, d, () => i.fillAmount, v => i.fillAmount = v, to);
 
         // Types the end text out from the start, as a typewriter.
@@ -151,7 +142,6 @@ namespace DG.Tweening
             Num(m, d, () => m.GetFloat(property), v => m.SetFloat(property, v), to);
         public static Tweener DOColor(this Material m, Color to, string property, float d) =>
             DOTween.Add(m, d, () => { Color from = m.GetColor(property); return t => m.SetColor(property, Color.Lerp(from, to, t)); });
-        public static Tweener DOColor(this Material m, Color to, float d) => m.DOColor(to, "_Color", d);
 
         public static Tweener DOOrthoSize(this Camera c, float to, float d) => Num(c, d, () => c.orthographicSize, v => c.orthographicSize = v, to);
     }

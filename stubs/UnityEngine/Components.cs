@@ -11,17 +11,11 @@ namespace UnityEngine
         public Sprite(string name) { this.name = name; }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) => new Shader { name = name };
-    }
-
     public class Material : Object
     {
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Material(string name = "Default") { this.name = name; }
-        public Material(Shader shader) { name = shader.name; }
         public Material(Material source)
         {
             name = source.name;
@@ -32,13 +26,11 @@ namespace UnityEngine
         public float GetFloat(string property) => floats.TryGetValue(property, out float v) ? v : 0;
         public void SetColor(string property, Color value) => colors[property] = value;
         public Color GetColor(string property) => colors.TryGetValue(property, out Color v) ? v : Color.white;
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         public Material sharedMaterial = new Material();
         [NonSerialized] Material own;
         // As in Unity, material is the renderer's own copy, made on first use.
@@ -53,7 +45,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     // Marks the root of the UI: objects under it are placed in screen pixels.
@@ -74,26 +65,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
-        public float volume = 1;
+        public bool loop, playOnAwake;
         public bool isPlaying;
         public void Play() => isPlaying = enabled;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) { }
-    }
-
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity;
-        public float gravityScale = 1;
-        public void AddForce(Vector2 force) => velocity += force;
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
 
         public static Camera main =>
             Engine.AllComponents(false).OfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && c.enabled)
@@ -145,12 +125,8 @@ namespace UnityEngine
         }
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetTrigger(string name) => Fire(name);
-        public void ResetTrigger(string name) { }
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public void Play(string state) => Fire(state);
 
         void Fire(string name)
         {
@@ -189,7 +165,7 @@ namespace UnityEngine
     }
 
     // No Android here: a call is printed, nothing else.
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
@@ -199,8 +175,6 @@ namespace UnityEngine
             return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + field) : default;
         }
         public void Call(string method, params object[] args) => Debug.Log("AndroidJava: " + className + "." + method + "()");
-        public void CallStatic(string method, params object[] args) => Debug.Log("AndroidJava: " + className + "." + method + "()");
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

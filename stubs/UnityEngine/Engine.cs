@@ -26,15 +26,12 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public float at;
-            public float repeat;
         }
 
         public static void Step(float dt)
         {
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledDeltaTime = dt;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             Time.frameCount++;
             Input.BeginFrame();
             Physics2D.Simulate();
@@ -54,10 +51,7 @@ namespace UnityEngine
             {
                 if (c.at > Time.time)
                     continue;
-                if (c.repeat > 0)
-                    c.at += c.repeat;
-                else
-                    invokes.Remove(c);
+                invokes.Remove(c);
                 if (!c.owner.destroyed)
                     Run(c.owner, c.method, null);
             }
@@ -107,7 +101,6 @@ namespace UnityEngine
             FrameTick = null;
             DG.Tweening.DOTween.Clear();
             Time.time = 0;
-            Time.unscaledTime = 0;
             Time.frameCount = 0;
             Input.Clear();
             Physics2D.Clear();
@@ -365,11 +358,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime = 0.02f;
-        public static float unscaledDeltaTime = 0.02f;
         public static float time;
-        public static float unscaledTime;
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount;
     }
 
@@ -402,17 +392,13 @@ namespace UnityEngine
         }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static Vector3 mousePosition;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine(message);
         public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     // Editor drawing: nothing here.
@@ -426,7 +412,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "knight-save");
-        public static void Quit() { }
     }
 
     public static class Screen
@@ -474,11 +459,6 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value) => Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         public static float GetFloat(string key, float def = 0) => Get(key) is string s ? float.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : def;
-        public static void SetInt(string key, int value) => Set(key, value.ToString());
-        public static int GetInt(string key, int def = 0) => Get(key) is string s ? int.Parse(s) : def;
-        public static void SetString(string key, string value) => Set(key, value);
-        public static string GetString(string key, string def = "") => Get(key) ?? def;
-        public static bool HasKey(string key) => Get(key) != null;
         public static void Save()
         {
             if (!dirty)
@@ -506,7 +486,6 @@ namespace UnityEngine.SceneManagement
         static int? pending;
 
         public static void LoadScene(int index) => pending = index;
-        public static void LoadScene(string name) => pending = int.Parse(name);
         public static Scene GetActiveScene() => new Scene { buildIndex = current, name = current.ToString() };
 
         internal static void Clear()

@@ -28,8 +28,6 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().Name + ")";
 
         public static void Destroy(Object o) => Engine.Destroy(o, 0);
-        public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
-        public static void DestroyImmediate(Object o) => Engine.DestroyNow(o);
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -75,7 +73,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && !prefab && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
-        public bool isStatic;
 
         public void SetActive(bool value)
         {
@@ -106,7 +103,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
         public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -151,11 +147,7 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string method, object value = null) => gameObject.SendMessage(method, value);
 
         // Copies what the scene would serialize into a clone; remap points references inside the
@@ -166,7 +158,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
-                    if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
+                    if (!engine && !f.IsPublic)
                         continue;
                     if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly && !engine)
                         continue;
@@ -207,8 +199,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction { }
-
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
@@ -216,10 +206,6 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string method) =>
-            Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), method).Invoke(this, null));
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopCoroutine(string method) { }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this))
@@ -227,20 +213,10 @@ namespace UnityEngine
         }
 
         public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.Call { owner = this, method = method, at = Time.time + time });
-        public void InvokeRepeating(string method, float time, float repeat) =>
-            Engine.invokes.Add(new Engine.Call { owner = this, method = method, at = Time.time + time, repeat = repeat });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(c => c.owner == this);
-        public void CancelInvoke(string method) => Engine.invokes.RemoveAll(c => c.owner == this && c.method == method);
-        public bool IsInvoking(string method) => Engine.invokes.Any(c => c.owner == this && c.method == method);
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class PropertyAttribute : Attribute { }
     public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-    public class SpaceAttribute : PropertyAttribute { public SpaceAttribute(float height = 8) { } }
-    public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -21,20 +21,10 @@ namespace UnityEngine
         }
     }
 
-    public struct Bounds
-    {
-        public Vector3 center, size;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents => size / 2;
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
-    }
-
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
         internal Vector2 Center
         {
             get
@@ -45,7 +35,6 @@ namespace UnityEngine
         }
         internal virtual Vector2 Half => Vector2.zero;
         internal virtual float Radius => -1;
-        public Bounds bounds => new Bounds(Center, Half * 2);
 
         // A box scaled to no width or height has no shape, as in Unity.
         internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy && (Radius >= 0 || Half.x > 0 && Half.y > 0);
@@ -79,7 +68,6 @@ namespace UnityEngine
             Vector2 p = Center, s = Half;
             return Math.Abs(p.x - c.x) <= s.x + h.x && Math.Abs(p.y - c.y) <= s.y + h.y;
         }
-        public bool OverlapPoint(Vector2 p) => TouchesCircle(p, 0);
     }
 
     public class BoxCollider2D : Collider2D

@@ -53,33 +53,20 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
 
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current => FindObjectOfType<EventSystem>();
-    }
-
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
         public Vector2 delta;
         public Vector2 pressPosition;
         public GameObject pointerDrag;
-        public GameObject pointerEnter;
-        public PointerEventData(EventSystem system = null) { }
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData e); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData e); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData e); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData e); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData e); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData e); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData e); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData e); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData e); }
 
     // The host sends pointer events to an object's handlers, as the event system would.
     public static class ExecuteEvents
@@ -109,36 +96,28 @@ namespace UnityEngine.UI
     {
         public static Material defaultGraphicMaterial = new Material("Default UI Material");
         public Color color = Color.white;
-        public bool raycastTarget = true;
         Material mat;
         public Material material { get => mat ?? defaultGraphicMaterial; set => mat = value; }
     }
 
-    public class MaskableGraphic : Graphic { }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         public float fillAmount = 1;
-        public Type type;
-        public bool preserveAspect;
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
-        public Image image => GetComponent<Image>();
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : Events.UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
@@ -148,10 +127,5 @@ namespace UnityEngine.UI
             if (interactable)
                 onClick.Invoke();
         }
-    }
-
-    public class Slider : Selectable
-    {
-        public float value, minValue, maxValue = 1;
     }
 }
