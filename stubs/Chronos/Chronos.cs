@@ -15,7 +15,9 @@ namespace Chronos
     public class Timeline : MonoBehaviour
     {
         public string globalClockKey;
-        public GlobalClock clock => FindObjectsOfType<GlobalClock>().FirstOrDefault(c => c.key == globalClockKey);
+        GlobalClock found;
+        // Found once, as the scene's clocks don't change; found again after a scene load.
+        public GlobalClock clock => found ? found : (found = FindObjectsOfType<GlobalClock>().FirstOrDefault(c => c.key == globalClockKey));
         public float timeScale => clock != null ? clock.localTimeScale : 1;
         public float deltaTime => Time.deltaTime * timeScale;
 
