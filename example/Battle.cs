@@ -42,8 +42,9 @@ public static class Battle
     public static (GameObject, Camera, Time_manger, Draw_card_Manger, Player, View_manger, Card_Manger) Fight(float x)
     {
         GameObject canvas = Make.Canvas();
-        Camera camera = Camera();
+        Camera camera = Camera(6);
         Time_manger time = Clocks();
+        Make.Add<Total>(time.gameObject);
         Draw_card_Manger end = End_Panel(canvas.transform);
         Player player = Player(x, -0.5f, canvas.transform, end.gameObject);
         View_manger view = Hud(canvas.transform, player.gameObject, out GameObject move_UI);
@@ -61,22 +62,21 @@ public static class Battle
         g.GetComponent<Animator>().AddEvent(param, off, "Part_Off");
     }
 
-    public static Camera Camera()
+    public static Camera Camera(float size)
     {
         GameObject g = Make.Obj("Main Camera", null, 0, 0, "MainCamera");
         g.transform.position = new Vector3(0, 0, -10);
-        Camera c = Make.Add<Camera>(g, c => c.orthographicSize = 6);
+        Camera c = Make.Add<Camera>(g, c => c.orthographicSize = size);
         Make.Add<Camera_Ctrl>(g);
         return c;
     }
 
-    // Time_manger with the scene's and the player's GlobalClock, and Total.
+    // Time_manger with the scene's and the player's GlobalClock.
     public static Time_manger Clocks()
     {
         GameObject g = Make.Obj("Time_manger");
         GlobalClock scance = Make.Add<GlobalClock>(Make.Obj("ScanceTime", g.transform), c => c.key = "Scance");
         GlobalClock player = Make.Add<GlobalClock>(Make.Obj("PlayerTime", g.transform), c => c.key = "Player");
-        Make.Add<Total>(g);
         return Make.Add<Time_manger>(g, t => { t.ScanceTime = scance; t.PlayerTime = player; });
     }
 

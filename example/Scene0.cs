@@ -13,15 +13,8 @@ public static class Scene0
         GameObject dontDie = kept[0], dontDieMusic = kept[1];
         Make.Add<AD>(dontDie);
 
-        GameObject time = Make.Obj("Time_manger");
-        GlobalClock scanceClock = Make.Add<GlobalClock>(time, c => c.key = "Scance");
-        GlobalClock playerClock = Make.Add<GlobalClock>(time, c => c.key = "Player");
-        Make.Add<Time_manger>(time, t => { t.ScanceTime = scanceClock; t.PlayerTime = playerClock; });
-        time.SetActive(true);
-        GameObject cam = Make.Obj("Main Camera", null, 0, 0, "MainCamera");
-        Make.Add<Camera>(cam, c => c.orthographicSize = 5);
-        Make.Add<Camera_Ctrl>(cam);
-        cam.SetActive(true);
+        Battle.Clocks().gameObject.SetActive(true);
+        Battle.Camera(5).gameObject.SetActive(true);
 
         // Awake with its Images before the shop's Buying is added (its field initializer reads it).
         GameObject cm = Make.Obj("Card_Manger");
@@ -86,7 +79,7 @@ public static class Scene0
             p.layer = LayerMask.GetMask("Wall");
         });
         Make.Add<Player_main_Ctiy>(player);
-        Timeline timeline = Make.Add<Timeline>(player, t => t.globalClockKey = "Player");
+        Timeline timeline = Battle.Clocked(player, "Player");
         player.SetActive(true);
 
         GameObject canvas = Make.Canvas();
