@@ -29,6 +29,12 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     {
         if (NoDrag)
             return;
+        if (card.Limit_Pos == 0)//手牌还没展开过，没有位置：按展开后最下面一排算
+        {
+            card.Pos = new Vector3(transform.localPosition.x, -396);
+            card.Angle = transform.eulerAngles.z;
+            card.Limit_Pos = -400;
+        }
         Draging = true;
         GetComponent<Image>().material = new Material(GetComponent<Image>().material);
         material = GetComponent<Image>().material;

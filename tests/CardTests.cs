@@ -76,7 +76,7 @@ public class CardTests
         Assert.Equal(3, Player.Instace.Dont_Injure_num);
         Assert.True(Game_Manger.game_Manger.Now_Dun);
         Assert.Empty(Hand.Cards);
-        // The rest, each added to the hand and played as its only card.
+        // The rest, each added to the folded hand and played as its only card after a long press.
         int before = 0;
         var effects = new (Card_Ctrl kind, Func<bool> done)[]
         {
@@ -94,7 +94,7 @@ public class CardTests
         {
             before = Player.Instace.Heath;
             Hand.Add_Card(e.kind, true);
-            Game.Run("wait 1", "click Card_rool_out", "wait 1", "drag Card(Clone) Player", "wait 3");
+            Game.Run("wait 1", "press Card(Clone) 0.6", "drag Card(Clone) Player", "wait 3");
             Assert.True(e.done(), e.kind.ToString());
         }
         No_Errors();
