@@ -164,6 +164,15 @@ public class BattleTests
         Assert.NotNull(e.GetComponent(script));
         P.Heath = 30;
         Until(() => P.Heath < 30, 8);
+        if (e.GetComponent<mage_Enemy>() is mage_Enemy mage)
+        {
+            // Hit by the sword, it is pushed back and jumps to one of its move points.
+            int heath = mage.Heath;
+            for (int i = 0; i < 50 && mage.Heath == heath; i++)
+                Fight(e, 0.1f);
+            Host.Wait(0.3f);
+            Assert.Contains(e.transform.position.y, mage.trs.Select(t => t.position.y));
+        }
         Fight(e);
         Assert.False(e);
         Assert.True(P.Heath < 30);
@@ -235,6 +244,13 @@ public class BattleTests
         Start();
         Host.Wait(0.1f);
         GameObject[] device = Ctrl_Creat.ctrl.Device;
+        // Level 1's shielded enemy spawns on a spike that hits it.
+        Ctrl_Creat.ctrl.Emenys[0] = Ctrl_Creat.ctrl.Emenys[5];
+        Array.Fill(Ctrl_Creat.ctrl.Pos, device[0].transform);
+        device[0].SetActive(true);
+        Until(() => Enemy() != null, 3);
+        Host.Wait(0.1f);
+        Assert.Equal(9, Enemy().GetComponent<Dun_Enemy>().Dun_num);
         device[1].SetActive(true);
         Walk(device[1].transform.position);
         Host.Wait(0.1f);

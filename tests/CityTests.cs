@@ -321,6 +321,11 @@ public class CityTests
         Assert.Equal(Card_Ctrl.Att_Card, Scane_Mess.Instate.card1);
         Assert.Equal(Card_Ctrl.Noon, Scane_Mess.Instate.card2);
         Assert.Equal(Card_Ctrl.Att_Card, Scane_Mess.Instate.card3);
+        // Back in the city, away from the zone, the attack button attacks.
+        Run("wait 1", "click Main_button", "click Exit_Yes", "wait 4", "click Att_button", "wait 0.6");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(-1000, Game.Find("Start_Panel").transform.position.x, 1);
+        Assert.True(Shown("Att_button"));
     }
 
     [Fact]

@@ -101,19 +101,31 @@ namespace DG.Tweening
 
         static Tweener Vec(object target, float d, Func<Vector3> get, Action<Vector3> set, Func<Vector3, Vector3> end) =>
             DOTween.Add(target, d, () => { Vector3 from = get(), to = end(from); return t => set(L(from, to, t)); });
+        // The x (or else the y) of a vector; the other axes are read as they are on each step.
+        static Tweener Axis(object target, float d, Func<Vector3> get, Action<Vector3> set, bool x, float to) =>
+            DOTween.Add(target, d, () =>
+            {
+                float from = x ? get().x : get().y;
+                return t =>
+                {
+                    Vector3 v = get();
+                    if (x) v.x = L(from, to, t); else v.y = L(from, to, t);
+                    set(v);
+                };
+            });
         static Tweener Num(object target, float d, Func<float> get, Action<float> set, float to) =>
             DOTween.Add(target, d, () => { float from = get(); return t => set(L(from, to, t)); });
 
         public static Tweener DOMove(this Transform tr, Vector3 to, float d) => Vec(tr, d, () => tr.position, v => tr.position = v, f => to);
-        public static Tweener DOMoveX(this Transform tr, float to, float d, bool snapping = false) => Vec(tr, d, () => tr.position, v => tr.position = v, f => new Vector3(to, f.y, f.z));
-        public static Tweener DOMoveY(this Transform tr, float to, float d) => Vec(tr, d, () => tr.position, v => tr.position = v, f => new Vector3(f.x, to, f.z));
+        public static Tweener DOMoveX(this Transform tr, float to, float d, bool snapping = false) => Axis(tr, d, () => tr.position, v => tr.position = v, true, to);
+        public static Tweener DOMoveY(this Transform tr, float to, float d) => Axis(tr, d, () => tr.position, v => tr.position = v, false, to);
         public static Tweener DOLocalMove(this Transform tr, Vector3 to, float d) => Vec(tr, d, () => tr.localPosition, v => tr.localPosition = v, f => to);
-        public static Tweener DOLocalMoveX(this Transform tr, float to, float d) => Vec(tr, d, () => tr.localPosition, v => tr.localPosition = v, f => new Vector3(to, f.y, f.z));
-        public static Tweener DOLocalMoveY(this Transform tr, float to, float d) => Vec(tr, d, () => tr.localPosition, v => tr.localPosition = v, f => new Vector3(f.x, to, f.z));
+        public static Tweener DOLocalMoveX(this Transform tr, float to, float d) => Axis(tr, d, () => tr.localPosition, v => tr.localPosition = v, true, to);
+        public static Tweener DOLocalMoveY(this Transform tr, float to, float d) => Axis(tr, d, () => tr.localPosition, v => tr.localPosition = v, false, to);
         public static Tweener DOScale(this Transform tr, Vector3 to, float d) => Vec(tr, d, () => tr.localScale, v => tr.localScale = v, f => to);
         public static Tweener DOScale(this Transform tr, float to, float d) => tr.DOScale(new Vector3(to, to, to), d);
-        public static Tweener DOScaleX(this Transform tr, float to, float d) => Vec(tr, d, () => tr.localScale, v => tr.localScale = v, f => new Vector3(to, f.y, f.z));
-        public static Tweener DOScaleY(this Transform tr, float to, float d) => Vec(tr, d, () => tr.localScale, v => tr.localScale = v, f => new Vector3(f.x, to, f.z));
+        public static Tweener DOScaleX(this Transform tr, float to, float d) => Axis(tr, d, () => tr.localScale, v => tr.localScale = v, true, to);
+        public static Tweener DOScaleY(this Transform tr, float to, float d) => Axis(tr, d, () => tr.localScale, v => tr.localScale = v, false, to);
 
         // Euler angles, each by the shorter way round unless the mode says otherwise.
         static Vector3 Near(Vector3 from, Vector3 to, RotateMode mode)

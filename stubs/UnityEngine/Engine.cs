@@ -34,19 +34,17 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.frameCount++;
             Input.BeginFrame();
-            Physics2D.Simulate();
+            // What was created or activated during the last frame starts first, before physics.
             foreach (MonoBehaviour b in AllComponents(false).OfType<MonoBehaviour>().ToList())
-            {
-                if (b.destroyed || !b.isActiveAndEnabled)
-                    continue;
-                if (!b.started)
+                if (!b.started && !b.destroyed && b.isActiveAndEnabled)
                 {
                     b.started = true;
                     Run(b, "Start", null);
                 }
-                if (!b.destroyed && b.isActiveAndEnabled)
+            Physics2D.Simulate();
+            foreach (MonoBehaviour b in AllComponents(false).OfType<MonoBehaviour>().ToList())
+                if (b.started && !b.destroyed && b.isActiveAndEnabled)
                     Run(b, "Update", null);
-            }
             foreach (Call c in invokes.ToList())
             {
                 if (c.at > Time.time)
@@ -92,6 +90,7 @@ namespace UnityEngine
         // Clears the whole world: the host or a test calls it before building a fresh game.
         public static void Reset()
         {
+            Physics2D.Clear();
             foreach (GameObject g in roots.ToList())
                 DestroyNow(g);
             roots.Clear();
@@ -103,7 +102,6 @@ namespace UnityEngine
             Time.time = 0;
             Time.frameCount = 0;
             Input.Clear();
-            Physics2D.Clear();
             SceneManager.Clear();
         }
 
@@ -259,6 +257,7 @@ namespace UnityEngine
         {
             if (ReferenceEquals(o, null) || o.destroyed)
                 return;
+            Physics2D.Destroying(o is GameObject t ? Tree(t).SelectMany(d => d.components).ToList() : new List<Component> { o as Component });
             if (o is GameObject g)
             {
                 foreach (GameObject d in Tree(g).ToList())

@@ -161,15 +161,27 @@ namespace UnityEngine
                 Engine.Send(p.Item1.gameObject, "OnTriggerEnter2D", p.Item2);
                 Engine.Send(p.Item2.gameObject, "OnTriggerEnter2D", p.Item1);
             }
+            // As Unity's callbacksOnDisable: a collider switched off still gets its exit.
             foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
-            {
-                // As Unity's callbacksOnDisable: a collider switched off still gets its exit.
-                if (!p.Item1.destroyed)
-                    Engine.Send(p.Item1.gameObject, "OnTriggerExit2D", p.Item2);
-                if (!p.Item2.destroyed)
-                    Engine.Send(p.Item2.gameObject, "OnTriggerExit2D", p.Item1);
-            }
+                Exit(p);
             touching = now;
+        }
+
+        // A destroyed collider (its object's, or its scene's unloading) sends its exits at once,
+        // while both sides are still there.
+        internal static void Destroying(List<Component> gone)
+        {
+            foreach (var p in touching.Where(p => gone.Contains(p.Item1) || gone.Contains(p.Item2)).ToList())
+            {
+                touching.Remove(p);
+                Exit(p);
+            }
+        }
+
+        static void Exit((Collider2D, Collider2D) p)
+        {
+            Engine.Send(p.Item1.gameObject, "OnTriggerExit2D", p.Item2);
+            Engine.Send(p.Item2.gameObject, "OnTriggerExit2D", p.Item1);
         }
     }
 }
