@@ -46,6 +46,7 @@ public class Buying : MonoBehaviour
             // The close button is only switched on at the end of a reveal, so this flag is cleared
             // only after the animation has finished.
             FindObjectOfType<Buy_Card>().Buying = false;
+            FindObjectOfType<Buy_Card>().Re = false;
             Card1.transform.DORotate(new Vector3(0, 0, 0), 0);
             Card2.transform.DORotate(new Vector3(0, 0, 0), 0);
             Re_Image.gameObject.transform.parent.gameObject.SetActive(false);

@@ -359,6 +359,7 @@ public class Game_Manger : MonoBehaviour
                     End_Panel.GetComponent<Draw_card_Manger>().Set_add_text(Total.total.Get_Gold());
                 }
             }
+            Scane_Mess.Instate.Gold = int.Parse(Save.Instance.load_Data_Gold());
 
             //游戏结算，进度条的生成
             Draw_card_Manger.Pro_num = Pro_num;

@@ -55,6 +55,7 @@ public class New_Save : MonoBehaviour
                 put_Text.gameObject.transform.parent.gameObject.SetActive(false);
                 take.DOText("", 0);
                 Save.Instance.Save_Data_Name(put_Text.text);
+                Scane_Mess.Instate.Name = put_Text.text;
                 take.DOText(put_Text.text+" 这个名字不错", 0.5f).OnComplete(
                     () =>
                     {
@@ -70,6 +71,7 @@ public class New_Save : MonoBehaviour
             put_Text.gameObject.transform.parent.gameObject.SetActive(false);
             take.DOText("", 0);
             Save.Instance.Save_Data_Name(put_Text.text);
+            Scane_Mess.Instate.Name = put_Text.text;
             take.DOText(put_Text.text + " 这个名字不错", 0.5f).OnComplete(
                 () =>
                 {

@@ -10,7 +10,6 @@ public class Player_main_Ctiy : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Colliders must carry the MainCtiy tag and contain the given text in their name.
-        // Figure.Takeing is set here but not cleared on exit.
         if (collision.tag.Equals("MainCtiy") && collision.gameObject.name.Contains("国王"))
         {
             Now_Take = true;
@@ -27,6 +26,7 @@ public class Player_main_Ctiy : MonoBehaviour
         if (collision.tag.Equals("MainCtiy") && collision.gameObject.name.Contains("国王"))
         {
             Now_Take = false;
+            Figure.Takeing = false;
         }
         if (collision.tag.Equals("MainCtiy") && collision.gameObject.name.Contains("城堡骑士"))
         {

@@ -241,6 +241,7 @@ public class Take : MonoBehaviour
     /// </summary>
     public void Close_This()
     {
+        StopAllCoroutines();
         Close_button.SetActive(false);
         gameObject.transform.DOScale(new Vector3(0, 0, 0), 1f);
         View_manger.Instace.Hidden_UI(true);

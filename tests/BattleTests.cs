@@ -298,16 +298,19 @@ public class BattleTests
     [Fact]
     public void B11_restart_reloads_the_battle_and_exit_loads_the_city()
     {
-        Start();
+        Start(1, null, "5");
         Scane_Mess kept = Scane_Mess.Instate;
         Die();
+        Assert.Equal("11", Save.Instance.load_Data_Gold());
         Click("Restart");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Same(kept, Scane_Mess.Instate);
         Host.Wait(0.1f);
         Assert.Equal("3", Shown("Heath"));
         Assert.Equal("1", Shown("NowLevel_text"));
+        // The next game's gold adds to the last one's.
         Die();
+        Assert.Equal("22", Save.Instance.load_Data_Gold());
         Click("Exit");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         NoErrors();

@@ -171,6 +171,9 @@ public class CityTests
         Assert.Contains(T("Mess"), firstLines);
         Run("click ALL_Close", "wait 1.1");
         Assert.Equal(0, City.ScaleX("Take_Panel"));
+        // Closed early, the story stops: no close button waits for the next talk.
+        Run("wait 20");
+        Assert.False(Shown("Take_Close"));
 
         UnityEngine.Random.InitState(2);
         Run("click Att_button", "wait 1", "click Story_No", "wait 0.6");
@@ -225,11 +228,16 @@ public class CityTests
         Assert.False(shop.Buying);
         Assert.Equal("720", T("Gold"));
         Assert.Equal(2, Save.Instance.load().Count);
+        UnityEngine.Random.InitState(1); // then a new card, revealed as new
+        Run("click Buy", "wait 8");
+        Assert.Equal("伤害卡", T("Buying_Name"));
+        Assert.NotEqual("卡牌 重复", T("Re_Text"));
+        Run("click Buying_Close", "wait 0.6");
 
         Scane_Mess.Instate.Gold = 50;
         Run("click Buy", "wait 0.5");
         Assert.Equal("金币不足", T("NoNoNo"));
-        Assert.Equal("720", Save.Instance.load_Data_Gold());
+        Assert.Equal("420", Save.Instance.load_Data_Gold());
     }
 
     [Fact]
@@ -336,6 +344,13 @@ public class CityTests
         Vector3 start = figure.transform.position;
         Run("wait 5");
         Assert.NotEqual(start, figure.transform.position);
+        // It stops while the player is in the king's zone and walks on once the player leaves.
+        Run(City.ToKing);
+        Vector3 stop = figure.transform.position;
+        Run("wait 1");
+        Assert.Equal(stop, figure.transform.position);
+        Run("key S 0.67", "key D 1.7", "wait 1");
+        Assert.NotEqual(stop, figure.transform.position);
 
         string[] lines = { "一个好的骑士", "冲冲冲", "你真是一个优秀的骑士", "得分真高啊", "我的剑好久没有磨炼了", "或许应该把剑插到火堆里试试" };
         UnityEngine.Object.FindObjectOfType<Knight>().take_Time = 9.9f; // the 10 s mark is near

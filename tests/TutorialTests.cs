@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// T1: the tutorial (scene 2), from a new player's accepted name to the return to scene 0.
+// T1: the tutorial (scene 2), from a new player's accepted name to the return to scene 0 and the
+// best score on the leaderboard.
 public class TutorialTests
 {
     static string Said => Game.Find("doTake")?.GetComponent<Text>().text;
@@ -13,16 +15,13 @@ public class TutorialTests
     [Fact]
     public void A_new_player_is_taught_to_fight_and_play_cards_then_goes_back_to_the_city()
     {
-        // What scene 0 keeps when a new player's name is accepted (New_Save).
-        Game.Start();
+        // A new player's name accepted in scene 0 (New_Save) leads into scene 2.
+        string name = "新骑士" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        City.Start();
         StringWriter log = new StringWriter();
         Console.SetOut(log);
-        GameObject[] kept = Battle.Kept();
-        Save.Instance.Save_Data_Name("新骑士");
-        Scane_Mess.Instate.Name = "新骑士";
-        foreach (GameObject g in kept)
-            UnityEngine.Object.DontDestroyOnLoad(g);
-        SceneManager.LoadNow(2);
+        Game.Run("wait 1", $"type Name_Text {name}", "click queding", "wait 0.6");
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 
         Game.Run("wait 1");
         Assert.StartsWith("Hi,你好!", Said);
@@ -31,7 +30,7 @@ public class TutorialTests
         Assert.Null(Said);
         Assert.NotNull(Game.Find("gebulin"));
         // The goblin is beaten with the sword; the player takes no damage.
-        Game.Run("key D 1.5", "key J 3");
+        Game.Run("key D 1.3", "key J 3");
         Assert.Null(Game.Find("gebulin"));
         Assert.Equal(3, Player.Instace.Heath);
         Game.Run("wait 7");
@@ -56,6 +55,13 @@ public class TutorialTests
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Add_Heath_Card }, Save.Instance.load().ConvertAll(c => c.card_type));
         Assert.Equal("22", Save.Instance.load_Data_Max());
+        string rank = "";
+        for (int i = 0; i < 30 && !rank.Contains("\"score\":22"); i++)
+        {
+            Thread.Sleep(100);
+            rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Myself_Rank?Game_Name=" + Uri.EscapeDataString(name));
+        }
+        Assert.Contains("\"score\":22", rank);
         Assert.DoesNotContain("Exception:", log.ToString());
     }
 }
