@@ -50,7 +50,7 @@ public class Buying : MonoBehaviour
             Card1.transform.DORotate(new Vector3(0, 0, 0), 0);
             Card2.transform.DORotate(new Vector3(0, 0, 0), 0);
             Re_Image.gameObject.transform.parent.gameObject.SetActive(false);
-            Re_Image.gameObject.GetComponent<Image>().DOFade(1, 0.8f);
+            Re_Image.gameObject.GetComponent<Image>().DOFade(0, 0.8f);
             Re_Text.GetComponent<Text>().text = "";
             Card1.GetComponent<Image>().material.DOFloat(0, "_GlitchAmount", 1f);
             Quality_Image.SetActive(false);

@@ -180,9 +180,9 @@ public class Card_Manger : MonoBehaviour
        
 
 
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && Cando_Button && !Now_Roll_Out)
         {
-            Card_Roll_Out(1);
+            Card_Roll_Out(Cards.Length);
         }
        
 

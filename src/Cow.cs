@@ -54,9 +54,9 @@ public class Cow : MonoBehaviour,Enemy
 			return;
 		this.Heath -= Att;
 		StartCoroutine(Injurd_Dododo());
-		CanMove = false;
 		if (!isCard)
 		{
+			CanMove = false;
 			this.transform.gameObject.transform.DOMoveX
 		   (this.gameObject.transform.position.x - 1 * this.gameObject.transform.localScale.x,
 		   0.3f,false).OnComplete(()=> { CanMove = true; });

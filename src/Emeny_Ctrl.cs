@@ -63,9 +63,9 @@ public class Emeny_Ctrl : MonoBehaviour, Enemy
         // enemy back.
         Heath -= Att;
         StartCoroutine(Injurd_Dododo());
-        CanMove = false;
         if (isCard == false)
         {
+            CanMove = false;
             gameObject.transform.DOMoveX(gameObject.transform.position.x - 1 * gameObject.transform.localScale.x, 0.3f).OnComplete(delegate
             {
                 CanMove = true;

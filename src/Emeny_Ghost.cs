@@ -51,11 +51,13 @@ public class Emeny_Ghost : MonoBehaviour,Enemy
             return;
         Heath -= Att;
         StartCoroutine(Injurd_Dododo());
-        CanMove = false;
-        // Card hits skip knockback, so CanMove stays false until another path sets it true.
+        // Card hits skip knockback and leave CanMove as it was.
         if (!isCard)
+        {
+            CanMove = false;
            gameObject.transform.DOMoveX(gameObject.transform.position.x - 1f*gameObject.transform.localScale.x, 0.3f).
                 OnComplete(() => { CanMove = true; });
+        }
     }
     IEnumerator Injurd_Dododo()
     {

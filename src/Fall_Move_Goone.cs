@@ -69,10 +69,9 @@ public class Fall_Move_Goone : MonoBehaviour
 
     IEnumerator Wait_time()
     {
-        // Fades out after 1.5 s of travel but keeps its collider, so it can still hit while
-        // invisible.
+        // Fades out after 1.5 s of travel and is then removed.
         yield return new WaitForSeconds(1.5f);
-        GetComponent<SpriteRenderer>().DOFade(0f, 0.5f);
+        GetComponent<SpriteRenderer>().DOFade(0f, 0.5f).OnComplete(() => Destroy(gameObject));
     }
     
     private void OnTriggerEnter2D(Collider2D collision)

@@ -84,6 +84,7 @@ public class Figure : MonoBehaviour
             {
                 Move_type = Random.Range(0, trs.Length);
                 is_true = true;
+                wait_bool = false;
             }
             gameObject.transform.position =Vector3.MoveTowards(gameObject.transform.position,
                 trs[Move_type].position, Time.deltaTime*speed);

@@ -172,7 +172,7 @@ public class Game_Manger : MonoBehaviour
             Player_Att();
             //攻击
         }
-        else if(Input.GetKey(KeyCode.T))
+        else if(Input.GetKeyDown(KeyCode.T))
         {
             End_Game();
         }

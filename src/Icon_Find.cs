@@ -25,8 +25,11 @@ public class Icon_Find : MonoBehaviour
         {
             collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 0);
 
-            Find_emeny = false;
-            target = null;
+            if (collision.gameObject == target)
+            {
+                Find_emeny = false;
+                target = null;
+            }
         }
     }
 

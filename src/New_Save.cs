@@ -67,6 +67,7 @@ public class New_Save : MonoBehaviour
                         gameObject.SetActive(false);
                     }
                     );
+                return;
             }
             put_Text.gameObject.transform.parent.gameObject.SetActive(false);
             take.DOText("", 0);

@@ -48,11 +48,10 @@ public class Normal_Enemy : MonoBehaviour,Enemy
             return;
         Heath -= Att;
         StartCoroutine(Injurd_Dododo());
-        CanMove = false;
-        // Only non-card hits knock back and restore CanMove after 0.3 s. After a card hit CanMove
-        // stays false until CanMove_emeny is called.
+        // Only non-card hits stop the enemy, knock it back and restore CanMove after 0.3 s.
         if (!isCard)
         {
+            CanMove = false;
             // The push is opposite the facing: with localScale.x = 0.83 the enemy moves 0.83 units
             // left.
             gameObject.transform.DOMoveX(gameObject.transform.position.x - 1f * gameObject.transform.localScale.x, 0.3f).OnComplete(

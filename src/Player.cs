@@ -199,7 +199,7 @@ public class Player : MonoBehaviour
     IEnumerator Wait_three_No()
     {
         yield return new WaitForSeconds(3f);
-        CanInjurd = true;
+        CanInjurd = !Is_Tank && !Nojury_image.activeSelf;
         GetComponent<SpriteRenderer>().DOFade(1, 0.3f);
     }
     /// <summary>
@@ -215,7 +215,7 @@ public class Player : MonoBehaviour
             yield return new WaitForSeconds(0.08f);
             material.SetFloat("_FlashAmount", 0);
         }
-        CanInjurd = true;
+        CanInjurd = Heath > 0;
     }
 
     IEnumerator Injurd_Dun_Dododo()
@@ -273,6 +273,7 @@ public class Player : MonoBehaviour
             Time_manger.time_Manger.ShaLou = false;
             Time_manger.time_Manger.Time_Normal();
             Time_manger.time_Manger.Nor_mal_time = 1;
+            Timelow_image.SetActive(false);
         }
     }
 
@@ -292,6 +293,7 @@ public class Player : MonoBehaviour
         {
             CanInjurd = true;
             Nojury_image.SetActive(false);
+            doTime_Low(false);
         }
 
     }

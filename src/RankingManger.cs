@@ -27,6 +27,8 @@ public class RankingManger : MonoBehaviour
 
     public int index = 0;
 
+    Thread thread;
+
 
     private void Start()
     {
@@ -39,18 +41,23 @@ public class RankingManger : MonoBehaviour
 
         // Runs the two HTTP requests on a worker thread so the blocking calls do not stall the
         // main thread; results land in rank and myself_rank.
-        Thread thread = new Thread(Get_rank);
+        thread = new Thread(Get_rank);
 
         thread.Start();
 
-        // Fixed 3-second delay before reading the thread's results; if the requests are still
-        // running, Get_Rank parses whatever is there and the parse error is swallowed.
+        // Reads the thread's results after 3 seconds; while the requests still run, Load_PHB
+        // looks again every half second.
         Invoke("Load_PHB", 3f);
     
     }
 
     public void Load_PHB()
     {
+        if (!thread.Join(0))
+        {
+            Invoke("Load_PHB", 0.5f);
+            return;
+        }
         if (Scane_Mess.Instate.Name != null)
         {
             Get_Rank(Scane_Mess.Instate.Name);

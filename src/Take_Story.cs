@@ -45,8 +45,9 @@ public class Take_Story : MonoBehaviour
         Yes_button.gameObject.SetActive(true);
         No_button.gameObject.SetActive(true);
         qishitype = type;
-        // Listeners are added on every call and never removed, so repeated calls stack handlers on
-        // the same buttons.
+        // The last call's handlers replace the earlier ones.
+        Yes_button.onClick.RemoveAllListeners();
+        No_button.onClick.RemoveAllListeners();
         Yes_button.onClick.AddListener(() =>
         {
             // Prompts whose object name contains the knight-deck name open the deck only for

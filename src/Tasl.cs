@@ -12,6 +12,7 @@ public class Tasl : MonoBehaviour
         // The page switch runs only after the shrink tween ends and the object is destroyed.
         YesButton.onClick.AddListener(() =>
         {
+            YesButton.interactable = false;
             gameObject.transform.DOScale(0, 0.3f).OnComplete(() =>
             {
                 Destroy(gameObject);

@@ -31,7 +31,7 @@ public class TimeOut : MonoBehaviour
         
         // hour is whole, so minute is the remaining whole minutes: 3725 s gives hour 1, minute
         // (3725 − 3600) / 60 = 2.
-        minute = ((int)timeSpend - hour * 3600) / 60;
+        minute = (int)((int)timeSpend - hour * 3600) / 60;
 
         time = hour + minute/60;
 

@@ -160,7 +160,7 @@ public class mage_Enemy : MonoBehaviour,Enemy
     }
     /// <summary>
     /// Three shots at the aim angle and ±10°, offset 1 unit up and down. The -90 is there because
-    /// fireballs travel along local down.
+    /// fireballs (Fire_Move) travel along local up.
     /// </summary>
     public void Creat_Fire()
     {

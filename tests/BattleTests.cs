@@ -300,7 +300,10 @@ public class BattleTests
     {
         Start(1, null, "5");
         Scane_Mess kept = Scane_Mess.Instate;
-        Die();
+        // The end key held for half a second ends the game once.
+        Host.Wait(3);
+        Key("T", 0.5f);
+        Host.Wait(7);
         Assert.Equal("11", Save.Instance.load_Data_Gold());
         Click("Restart");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);

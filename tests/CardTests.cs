@@ -13,9 +13,9 @@ public class CardTests
     static Card_Manger Hand => Card_Manger.Instance;
     static string[] Kinds => Hand.Cards.Select(c => c.GetComponent<Card>().card_Catrl.ToString()).ToArray();
 
-    // Scene 1 with the starting cards that scene 0 saved (Init_Cards), its goblin up, and the
-    // hand rolled out.
-    static void Start(Card_Ctrl card1, Card_Ctrl card2, Card_Ctrl card3, bool roll_Out = true)
+    // Scene 1 with the starting cards that scene 0 saved (Init_Cards), its goblin (or the given
+    // kind of enemy) up, and the hand rolled out.
+    static void Start(Card_Ctrl card1, Card_Ctrl card2, Card_Ctrl card3, bool roll_Out = true, int enemy = 0)
     {
         Game.Start();
         log = new StringWriter();
@@ -25,6 +25,7 @@ public class CardTests
         foreach (GameObject g in kept)
             UnityEngine.Object.DontDestroyOnLoad(g);
         SceneManager.LoadNow(1);
+        Ctrl_Creat.ctrl.Emenys[0] = Ctrl_Creat.ctrl.Emenys[enemy];
         Host.Wait(2);
         if (roll_Out)
             Game.Run("click Card_rool_out", "wait 1");
@@ -47,6 +48,40 @@ public class CardTests
         Game.Run("drag Card(Clone)#1 哥布林(Clone)", "wait 1");
         Assert.Null(Goblin);
         Assert.Equal(new[] { "Protect" }, Kinds);
+        No_Errors();
+    }
+
+    // The icon passes over a second goblin on its way; that one leaving doesn't lose the first.
+    [Fact]
+    public void An_attack_card_keeps_its_enemy_when_another_under_the_icon_leaves()
+    {
+        Start(Card_Ctrl.Att_Card, Card_Ctrl.Flame, Card_Ctrl.Protect);
+        Vector3 from = Camera.main.ScreenToWorldPoint(Host.ScreenPoint(Hand.Cards[0]));
+        Normal_Enemy first = Goblin;
+        first.transform.position = new Vector3(from.x, from.y + 6, 0);
+        GameObject second = UnityEngine.Object.Instantiate(first.gameObject, new Vector3(from.x, from.y + 4.9f, 0), Quaternion.identity);
+        Game.Run("drag Card(Clone)#1 哥布林(Clone)", "wait 1");
+        Assert.Equal(1, first.Heath);
+        Assert.Equal(2, second.GetComponent<Normal_Enemy>().Heath);
+        No_Errors();
+    }
+
+    // Card hits don't knock back: the enemy goes on and hurts the player.
+    [Theory]
+    [InlineData(0, typeof(Normal_Enemy))]
+    [InlineData(1, typeof(Emeny_Ctrl))]
+    public void An_enemy_hit_by_a_card_fights_on(int kind, Type script)
+    {
+        Start(Card_Ctrl.Att_Card, Card_Ctrl.Protect, Card_Ctrl.Protect, true, kind);
+        GameObject enemy = GameObject.FindGameObjectsWithTag("Emeny").First();
+        Component e = enemy.GetComponent(script);
+        script.GetField("Heath").SetValue(e, 9);
+        Game.Run("drag Card(Clone)#1 " + enemy.name, "wait 1", "click Card_rool_out", "wait 1");
+        Assert.Equal(8, script.GetField("Heath").GetValue(e));
+        Player.Instace.Heath = 30;
+        for (int i = 0; i < 100 && Player.Instace.Heath == 30; i++)
+            Game.Run("wait 0.1");
+        Assert.True(Player.Instace.Heath < 30);
         No_Errors();
     }
 
@@ -76,6 +111,7 @@ public class CardTests
         Assert.Equal(3, Player.Instace.Dont_Injure_num);
         Assert.True(Game_Manger.game_Manger.Now_Dun);
         Assert.Empty(Hand.Cards);
+        Game.Run("key Space 0.1", "wait 1"); // the space key on an empty hand
         // The rest, each added to the folded hand and played as its only card after a long press.
         int before = 0;
         var effects = new (Card_Ctrl kind, Func<bool> done)[]
@@ -151,6 +187,7 @@ public class CardTests
         Assert.Equal(7.5f, Camera.main.orthographicSize);
         Assert.Null(Game.Find("Move_UI"));
         Assert.All(Hand.Cards, c => Assert.True(c.GetComponent<DragUI>().enabled));
+        Vector3[] fanned = Hand.Cards.Select(c => c.transform.localPosition).ToArray();
         Game.Run("click Card(Clone)#1", "wait 1");
         Assert.Equal("攻击卡", Game.Find("Card_Name").GetComponent<Text>().text);
         Assert.Equal(0.4291f, Game.Find("Card_Mess").transform.localScale.x, 3);
@@ -160,6 +197,22 @@ public class CardTests
         Assert.Equal(6f, Camera.main.orthographicSize);
         Assert.NotNull(Game.Find("Move_UI"));
         Assert.All(Hand.Cards, c => Assert.False(c.GetComponent<DragUI>().enabled));
+        Assert.Equal(1f, Time_manger.time_Manger.ScanceTime.localTimeScale);
+        // The space key rolls the hand out as the button does; held again it does nothing.
+        Game.Run("key Space 0.1", "wait 1", "key Space 0.1", "wait 1");
+        Assert.Equal(fanned, Hand.Cards.Select(c => c.transform.localPosition));
+        Assert.Equal(7.5f, Camera.main.orthographicSize);
+        No_Errors();
+    }
+
+    [Fact]
+    public void Nojurct_ends_its_slow_time_with_its_80_seconds()
+    {
+        Start(Card_Ctrl.Nojurct, Card_Ctrl.Protect, Card_Ctrl.Protect);
+        Game.Run("drag Card(Clone)#1 Player", "wait 1", "click Card_rool_out", "wait 1");
+        Assert.Equal(0.5f, Time_manger.time_Manger.ScanceTime.localTimeScale);
+        Game.Run("wait 80");
+        Assert.True(Player.Instace.CanInjurd);
         Assert.Equal(1f, Time_manger.time_Manger.ScanceTime.localTimeScale);
         No_Errors();
     }

@@ -363,6 +363,11 @@ public class CityTests
         GameObject.FindWithTag("Player").transform.position = figure.transform.position;
         Run("wait 0.5");
         Assert.Equal(0.8f, Game.Find("Figure_光").GetComponent<SpriteRenderer>().color.a, 2);
+        // It goes on from point to point, pausing at each for under 10 s.
+        Run("wait 30");
+        Vector3 at = figure.transform.position;
+        Run("wait 20");
+        Assert.NotEqual(at, figure.transform.position);
     }
 
     [Fact]

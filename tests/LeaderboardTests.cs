@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
@@ -18,13 +19,37 @@ public class LeaderboardTests
     static void Post(string path, string name, int score) =>
         HTTP.Post("http://x" + path, new Dictionary<string, string> { { "name", name }, { "score", score.ToString() } });
 
-    // Runs body with RANK_SERVER on a loopback port where nothing listens.
-    static void ServerDown(Action body)
+    // Runs body with RANK_SERVER on a loopback port where nothing listens, or where a slow server
+    // waits for open before passing each request on to the stand-in.
+    static void ServerDown(Action body, ManualResetEventSlim open = null)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        HttpListener slow = new HttpListener();
+        if (open != null)
+        {
+            slow.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            slow.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = slow.GetContext();
+                        open.Wait();
+                        byte[] answer = new HttpClient().GetByteArrayAsync(Game.Server.Url + c.Request.RawUrl).Result;
+                        c.Response.OutputStream.Write(answer);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+        }
         Environment.SetEnvironmentVariable("RANK_SERVER", "http://127.0.0.1:" + port);
         try
         {
@@ -33,6 +58,7 @@ public class LeaderboardTests
         finally
         {
             Environment.SetEnvironmentVariable("RANK_SERVER", Game.Server.Url);
+            slow.Close();
         }
     }
 
@@ -107,6 +133,26 @@ public class LeaderboardTests
         Run("click Rank_off", "wait 0.6");
         Assert.Equal(2300, rm.transform.position.x, 1);
         Assert.True(City.Shown("Att_button"));
+    }
+
+    // A server slower than the panel's 3 s: the rows come once it has answered.
+    [Fact]
+    public void M13_A_slow_server_fills_the_panel_once_it_answers()
+    {
+        string me = Unique("慢网");
+        Post("/Updata_Myself_Rank", me, 7);
+        ManualResetEventSlim open = new ManualResetEventSlim();
+        ServerDown(() =>
+        {
+            City.Start(City.SaveWith(s => { }, me));
+            Run("wait 3.5");
+            open.Set();
+            RankingManger rm = UnityEngine.Object.FindObjectOfType<RankingManger>();
+            SpinWait.SpinUntil(() => rm.myself_rank != null, 3000);
+            Run("wait 1");
+            Assert.Equal(me, T("MyName"));
+            Assert.Equal("7", T("Mysoce"));
+        }, open);
     }
 
     [Fact]
