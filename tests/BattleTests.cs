@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -285,13 +284,7 @@ public class BattleTests
             Assert.Equal("+11", Shown("gold_text"));
             Assert.Equal("11", Save.Instance.load_Data_Gold());
         }
-        string rank = "";
-        for (int i = 0; i < 30 && !rank.Contains("\"score\":" + score); i++)
-        {
-            Thread.Sleep(100);
-            rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Myself_Rank?Game_Name=" + Uri.EscapeDataString(name));
-        }
-        Assert.Contains("\"score\":" + score, rank);
+        Assert.Contains("\"score\":" + score, Game.Rank(name, score));
         NoErrors();
     }
 

@@ -38,4 +38,17 @@ public static class Game
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);
+
+    // The player's entry on the leaderboard stand-in, asked again for up to 3 s until it shows
+    // the score (the game uploads it on a thread of its own).
+    public static string Rank(string name, int score)
+    {
+        string rank = "";
+        for (int i = 0; i < 30 && !rank.Contains("\"score\":" + score); i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Myself_Rank?Game_Name=" + Uri.EscapeDataString(name));
+        }
+        return rank;
+    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -55,13 +54,7 @@ public class TutorialTests
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Add_Heath_Card }, Save.Instance.load().ConvertAll(c => c.card_type));
         Assert.Equal("22", Save.Instance.load_Data_Max());
-        string rank = "";
-        for (int i = 0; i < 30 && !rank.Contains("\"score\":22"); i++)
-        {
-            Thread.Sleep(100);
-            rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Myself_Rank?Game_Name=" + Uri.EscapeDataString(name));
-        }
-        Assert.Contains("\"score\":22", rank);
+        Assert.Contains("\"score\":22", Game.Rank(name, 22));
         Assert.DoesNotContain("Exception:", log.ToString());
     }
 }
