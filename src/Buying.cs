@@ -68,12 +68,12 @@ public class Buying : MonoBehaviour
         // the flip tweens below.
         stop = true;
         Card1.transform.DORotate(new Vector3(0, 0, 0), 0.3f);
-        Card2.transform.DORotate(new Vector3(0, 0, 0), 0.3f).OnComplete((TweenCallback)(() =>
+        Card2.transform.DORotate(new Vector3(0, 0, 0), 0.3f).OnComplete(() =>
         {
             // Card2 turns edge-on while Card1 turns fully round to 180, which hides one face and
             // shows the other.
             Card2.transform.DORotate(new Vector3(0, 90, 0), .3f);
-            Card1.transform.DORotate(new Vector3(0, 180, 0), .6f).OnComplete((TweenCallback)(() =>
+            Card1.transform.DORotate(new Vector3(0, 180, 0), .6f).OnComplete(() =>
             {
                 Card1.transform.DOScale(new Vector3(0.14f, 0.497f, 0), 0.3f);
                 // Values other than 0, 1 or 2 keep the current background colour.
@@ -103,20 +103,20 @@ public class Buying : MonoBehaviour
                 Card_Mess_Text_Name.text = Card_mess.Cards_Name;
                 Card_Mess_Cointain.text = Card_mess.Card_mess;
 
-                Card1.GetComponent<Image>().material.DOFloat(1, "_ShineLocation", 1.5f).OnComplete((TweenCallback)(() =>
+                Card1.GetComponent<Image>().material.DOFloat(1, "_ShineLocation", 1.5f).OnComplete(() =>
                 {
                     if (!Is_Re)
                     {
-                        Card1.GetComponent<RectTransform>().DOMove(new Vector3(700, 800, 0), 1).OnComplete((TweenCallback)(() =>
+                        Card1.GetComponent<RectTransform>().DOMove(new Vector3(700, 800, 0), 1).OnComplete(() =>
                         {
                             // The close button appears only once the panel has fully opened.
-                            messss.GetComponent<RectTransform>().DOScaleX(-1.61f, 0.5f).OnComplete((TweenCallback)(() =>
+                            messss.GetComponent<RectTransform>().DOScaleX(-1.61f, 0.5f).OnComplete(() =>
                             {
                                 Close_Button.gameObject.SetActive(true);
-                            }));
+                            });
 
 
-                        }));
+                        });
                         return;
                     }
                     else
@@ -138,15 +138,15 @@ public class Buying : MonoBehaviour
 
 
 
-                }));
+                });
 
                 // These outline tweens start together with the shine, not after it.
                 Card1.GetComponent<Image>().material.DOColor(Bule, "_OutlineColor", 1f);
                 Card1.GetComponent<Image>().material.DOFloat(1, "_OutlineAlpha", 1f);
 
-            }));
+            });
 
-        }));
+        });
     }
     void Update()
     {

@@ -328,53 +328,53 @@ public class Card_Manger : MonoBehaviour
                 break;
             case 1:
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f)
-                    .OnComplete((() =>
+                    .OnComplete(() =>
                     {
                         Time_manger.time_Manger.Time_Normal();
                     
                         Now_Roll_Out = false;
                         Cando_Button = true;
-                    }));
+                    });
                 break;
             case 2:
 
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.6f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f).OnComplete(() =>
                 {
                     Time_manger.time_Manger.Time_Normal();
                     Now_Roll_Out = false;
                     Cando_Button = true;
-                }));
+                });
 
                 break;
             // With three cards, the button is re-enabled when card 0 finishes and again when card
             // 1 finishes. The rest state is set only by card 1's callback.
             case 3:
                 
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.6f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.6f).OnComplete(() =>
                 {
                     Cando_Button = true;
-                }));
+                });
                 Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.6f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.6f).OnComplete(() =>
                 {
                     Time_manger.time_Manger.Time_Normal();
                     Now_Roll_Out = false;
                     Cando_Button = true;
-                }));
+                });
                 break;
             case 4:
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.6f);
                 Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f);
                 Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.6f);
                 Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.6f)
-                    .OnComplete((() =>
+                    .OnComplete(() =>
                     {
                         Time_manger.time_Manger.Time_Normal();
                         
                         Now_Roll_Out = false;
                         Cando_Button = true;
-                    }));
+                    });
 
 
                 break;
@@ -409,54 +409,54 @@ public class Card_Manger : MonoBehaviour
            
             case 1:
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f)
-                    .OnComplete((() =>
+                    .OnComplete(() =>
                     {
                         Time_manger.time_Manger.Time_Normal();
                       
                         Now_Roll_Out = false;
                         Cando_Button = true;
-                    }));
+                    });
                 break;
             case 2:
 
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.5f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f).OnComplete(() =>
                 {
                     Time_manger.time_Manger.Time_Normal();
                    
                     Now_Roll_Out = false;
                     Cando_Button = true;
-                }));
+                });
 
                 break;
             case 3:
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.5f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.5f).OnComplete(() =>
                 {
                     Cando_Button = true;
-                }));
+                });
                 Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f);
 
 
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.5f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.5f).OnComplete(() =>
                 {
                     Time_manger.time_Manger.Time_Normal();
                    
                     Now_Roll_Out = false;
                     Cando_Button = true;
-                }));
+                });
                 break;
             case 4:
                 Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 100), 0.5f);
                 Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f);
                 Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 80), 0.5f);
                 Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 90), 0.5f)
-                    .OnComplete((() =>
+                    .OnComplete(() =>
                     {
                         Time_manger.time_Manger.Time_Normal();
                       
                         Now_Roll_Out = false;
                         Cando_Button = true;
-                    }));
+                    });
                 break;
           
         }
@@ -477,10 +477,10 @@ public class Card_Manger : MonoBehaviour
        
        
        // The card's message appears only after it reaches its raised position.
-       beyond.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 100, 0), 0.5f).OnComplete((() =>
+       beyond.GetComponent<RectTransform>().DOLocalMove(new Vector3(x, 100, 0), 0.5f).OnComplete(() =>
        {
            beyond.GetComponent<Go_CardPack>().Show_Mess();
-       }));
+       });
        
        
        
@@ -677,33 +677,33 @@ public class Card_Manger : MonoBehaviour
     public void Card_Root_out_Anim_Re()
     {
         Cards[0].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-509, -395), 0.6f);
-        Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete((() =>
+        Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete(() =>
         {
             // Pos, Angle and Limit_Pos are captured in the completion callback, so they record the
             // card's final resting pose rather than a point mid-tween.
             Cards[0].GetComponent<Card>().Pos = Cards[0].gameObject.GetComponent<RectTransform>().localPosition;
             Cards[0].GetComponent<Card>().Angle = 33;
             Cards[0].GetComponent<Card>().Limit_Pos = -400;
-        }));
+        });
 
         
         Cards[1].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-358, -336), 0.6f);
-        Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete((() =>
+        Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete(() =>
         {
             Cards[1].GetComponent<Card>().Pos = Cards[1].gameObject.GetComponent<RectTransform>().localPosition;
             Cards[1].GetComponent<Card>().Angle = 10;
             Cards[1].GetComponent<Card>().Limit_Pos = -340;
-        }));
+        });
 
 
         
         Cards[2].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-162, -330), 0.6f);
-        Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete((() =>
+        Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete(() =>
         {
             Cards[2].GetComponent<Card>().Pos = Cards[2].gameObject.GetComponent<RectTransform>().localPosition;
             Cards[2].GetComponent<Card>().Angle = -10;
             Cards[2].GetComponent<Card>().Limit_Pos = -332;
-        }));
+        });
        
     }
 
@@ -714,7 +714,7 @@ public class Card_Manger : MonoBehaviour
         Cards[3].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-6, -396), 0);
         Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -20), 0);
 
-        Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -33), 0.3f).OnComplete((() =>
+        Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -33), 0.3f).OnComplete(() =>
         {
             CanRo(true);
             Cando_Button = true;
@@ -724,7 +724,7 @@ public class Card_Manger : MonoBehaviour
             Cards[3].GetComponent<Card>().Limit_Pos =-400;
             
             
-         }));
+         });
 
     }
     /// <summary>
@@ -745,14 +745,14 @@ public class Card_Manger : MonoBehaviour
                 break;
             case 1:
                 Card card_1 = Cards[0].GetComponent<Card>();
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 0), 0.6f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 0), 0.6f).OnComplete(() =>
                 {
                     CanRo(true);
                     Cando_Button = true;
                     card_1.Pos = card_1.gameObject.GetComponent<RectTransform>().localPosition;
                     card_1.Angle = 0;
                     Cards[0].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
                 // The move is started after the rotation, but both run over the same 0.6 s.
                 Cards[0].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-301, -396), 0.6f);
                
@@ -764,17 +764,17 @@ public class Card_Manger : MonoBehaviour
             case 2:
 
                 Cards[0].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-426, -378), 0.6f);
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete(() =>
                 {
                     Cards[0].GetComponent<Card>().Pos = Cards[0].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[0].GetComponent<Card>().Angle = 10;
                     
                     Cards[0].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
 
 
                 Cards[1].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-252, -385), 0.6f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete(() =>
                 {
                     CanRo(true);
                     Cando_Button = true;
@@ -782,7 +782,7 @@ public class Card_Manger : MonoBehaviour
                     Cards[1].GetComponent<Card>().Angle = -10;
                     
                     Cards[1].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
              
               
                 
@@ -791,28 +791,28 @@ public class Card_Manger : MonoBehaviour
             case 3:
                 Cards[0].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-406, -384), 0.6f);
 
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete(() =>
                 {
                     Cards[0].GetComponent<Card>().Pos = Cards[0].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[0].GetComponent<Card>().Angle = 33;
                     Cards[0].GetComponent<Card>().Limit_Pos =-400;
                     
-                }));
+                });
              
                
                 Cards[1].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-258, -336), 0.6f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete(() =>
                 {
 
                     Cards[1].GetComponent<Card>().Pos = Cards[1].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[1].GetComponent<Card>().Angle = 10;
                     Cards[1].GetComponent<Card>().Limit_Pos =-345;
-                }));
+                });
               
                 
                
                 Cards[2].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-101, -373), 0.6f);
-                Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete((() =>
+                Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete(() =>
                 {
                     CanRo(true);
                     Cando_Button = true;
@@ -820,45 +820,45 @@ public class Card_Manger : MonoBehaviour
                     Cards[2].GetComponent<Card>().Angle = -10;
                     
                     Cards[2].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
              
                 break;
 
             case 4:
                 Cards[0].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-509, -395), 0.6f);
-                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete((() =>
+                Cards[0].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 33), 0.6f).OnComplete(() =>
                 {
                     Cards[0].GetComponent<Card>().Pos = Cards[0].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[0].GetComponent<Card>().Angle = 33;
 
                     Cards[0].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
          
                 Cards[1].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-358, -336), 0.6f);
-                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete((() =>
+                Cards[1].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 10), 0.6f).OnComplete(() =>
                 {
                    
                     Cards[1].GetComponent<Card>().Pos = Cards[1].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[1].GetComponent<Card>().Angle = 10;
                     
                     Cards[1].GetComponent<Card>().Limit_Pos =-340;
-                }));
+                });
                 
 
 
                 Cards[2].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-162, -330), 0.6f);
-                Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete((() =>
+                Cards[2].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -10), 0.6f).OnComplete(() =>
                 {
                     
                     Cards[2].GetComponent<Card>().Pos = Cards[2].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[2].GetComponent<Card>().Angle = -10;
                     Cards[2].GetComponent<Card>().Limit_Pos =-332;
-                }));
+                });
                 
 
 
                 Cards[3].gameObject.GetComponent<RectTransform>().DOLocalMove(new Vector3(-6, -396), 0.6f);
-                Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -33), 0.6f).OnComplete((() =>
+                Cards[3].gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -33), 0.6f).OnComplete(() =>
                 {
 
                     CanRo(true);
@@ -866,7 +866,7 @@ public class Card_Manger : MonoBehaviour
                     Cards[3].GetComponent<Card>().Pos = Cards[3].gameObject.GetComponent<RectTransform>().localPosition;
                     Cards[3].GetComponent<Card>().Angle = -33;
                     Cards[3].GetComponent<Card>().Limit_Pos =-400;
-                }));
+                });
                 break;
 
         }
