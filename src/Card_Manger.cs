@@ -264,20 +264,20 @@ public class Card_Manger : MonoBehaviour
     /// Turns dragging and each card's first child on or off together. It is called with true only
     /// once a fan-out tween finishes.
     /// </summary>
-    public void CanRo(bool iss)
+    public void CanRo(bool can)
     {
-        foreach (var VARIABLE in Cards)
+        foreach (var card in Cards)
         {
            
             
-            VARIABLE.GetComponent<DragUI>().enabled =iss;
+            card.GetComponent<DragUI>().enabled =can;
            
         }
         
         
-        foreach (var VARIABLE in Cards)
+        foreach (var card in Cards)
         {
-           VARIABLE.transform.GetChild(0).gameObject.SetActive(iss);
+           card.transform.GetChild(0).gameObject.SetActive(can);
            
            
         }
@@ -305,9 +305,9 @@ public class Card_Manger : MonoBehaviour
         Cando_Button = false;
         CanRo(false);
         Card_rool_out.transform.GetChild(0).GetComponent<Image>().DOFade(0, 0.3f);
-        foreach (var VARIABLE in Cards)
+        foreach (var card in Cards)
         {
-            VARIABLE.GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 100, 0), 0.4f);
+            card.GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 100, 0), 0.4f);
           
         }
 
@@ -394,10 +394,10 @@ public class Card_Manger : MonoBehaviour
         Cando_Button = false;
         CanRo(false);
         Card_rool_out.transform.GetChild(0).GetComponent<Image>().DOFade(0, 0);
-        foreach (var VARIABLE in Cards)
+        foreach (var card in Cards)
         {
             // The folded x here is 758, not the 800 used by the animated fold.
-            VARIABLE.GetComponent<RectTransform>().DOLocalMove(new Vector3(758, 100, 0), 0);
+            card.GetComponent<RectTransform>().DOLocalMove(new Vector3(758, 100, 0), 0);
 
         }
 

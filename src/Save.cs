@@ -165,9 +165,9 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            Init_Card_Save cards_list = LitJson.JsonMapper.ToObject<Init_Card_Save>(RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            Init_Card_Save initCard = LitJson.JsonMapper.ToObject<Init_Card_Save>(RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
             stream.Close();
-            return cards_list;
+            return initCard;
 
         }
         else
@@ -197,10 +197,10 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            string cards_list = (RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            string value = RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!");
             stream.Close();
 
-            return cards_list;
+            return value;
 
         }
         else
@@ -225,10 +225,10 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            string cards_list = (RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            string value = RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!");
             stream.Close();
 
-            return cards_list;
+            return value;
 
         }
         else
@@ -247,10 +247,10 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            string cards_list = (RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            string value = RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!");
             stream.Close();
 
-            return cards_list;
+            return value;
 
         }
         else
@@ -268,10 +268,10 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            string cards_list = (RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            string value = RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!");
             stream.Close();
 
-            return cards_list;
+            return value;
 
         }
         else
@@ -289,10 +289,10 @@ public class Save : MonoBehaviour
         {
             FileStream stream = new FileStream(path, FileMode.Open);
             BinaryReader br = new BinaryReader(stream);
-            string cards_list = (RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!"));
+            string value = RijndaelDecrypt(br.ReadString(), "REPLACE_WITH_32_BYTE_SAVE_KEY!!!");
             stream.Close();
 
-            return cards_list;
+            return value;
 
         }
         else

@@ -254,10 +254,10 @@ public class View_manger : MonoBehaviour
     /// <summary>
     /// Shows or hides the joystick, attack and sprint controls together.
     /// </summary>
-    public void Hidden_UI(bool bbbb)
+    public void Hidden_UI(bool show)
     {
-        Joy.SetActive(bbbb);
-        Att.SetActive(bbbb);
-        Move_Supper.SetActive(bbbb);
+        Joy.SetActive(show);
+        Att.SetActive(show);
+        Move_Supper.SetActive(show);
     }
 }
