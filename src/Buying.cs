@@ -169,7 +169,6 @@ public class Buying : MonoBehaviour
 
         Quaily = Quilly;
         stop = false;
-        Is_Re = false;
         Is_Re = isRe;
         Card_mess = card_Mess;
         // Values other than 0, 1 or 2 leave the previous rarity label in place.

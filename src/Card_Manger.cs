@@ -1182,11 +1182,10 @@ public class Card_Manger : MonoBehaviour
         int index = 0;
 
        
-        String type = card.ToString();
        
         for (int i = 0; i < Card_type_list.Count; i++)
         {
-            if (Card_type_list[i].Equals(type))
+            if (Card_type_list[i].Equals(card))
             {
                 index = i;
             }

@@ -28,10 +28,6 @@ public class Fall_Move_Goone : MonoBehaviour
         Tr_Z = new GameObject[tr_zz.childCount];
         Tr_F = new GameObject[tr_fx.childCount];
         
-        for(int i=0;i<tr_zz.childCount;i++)
-        {
-            Tr_Z[i] = tr_zz.GetChild(i).transform.gameObject;
-        }
         for (int i = 0; i < tr_zz.childCount; i++)
         {
             Tr_Z[i] = tr_zz.GetChild(i).transform.gameObject;

@@ -276,8 +276,7 @@ public class Game_Manger : MonoBehaviour
                 Pro_num = -440;
             }
             print(Pro_num + "取到的随机数是");
-            float div_num = 0;
-            div_num = Pro_num + 450;
+            float div_num = Pro_num + 450;
             ZZcard.sprite = sprite;
             End_Panel.GetComponent<Draw_card_Manger>().Clea_all();
             if (Save.Instance.load_Data_Max() == "0")

@@ -39,7 +39,7 @@ public class New_Save : MonoBehaviour
                 return;
             }
             try {//有发现名字会重复
-                var strJsonData = HTTP.Post(goUrl, keyValues);
+                HTTP.Post(goUrl, keyValues);
             }
             catch (WebException exp)
             {

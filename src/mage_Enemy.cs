@@ -169,7 +169,6 @@ public class mage_Enemy : MonoBehaviour,Enemy
         GameObject obj2 = Instantiate(Fire, this.gameObject.transform.position, Quaternion.identity);
         Vector2 v = Player.transform.position - transform.position;
         float angle = Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg - 90;
-        Quaternion q = Quaternion.AngleAxis(angle,transform.forward);
         obj.transform.rotation = Quaternion.AngleAxis(angle, transform.forward);
         obj.transform.position = Creat_pos.position;
 
