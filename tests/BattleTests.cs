@@ -1,5 +1,6 @@
-// Battle (scene 1): B1-B7, B11, B12 and the best-score upload, played through the scene as the
-// example builds it. The player walks with W/A/S/D and swings with J or the buttons.
+// Battle (scene 1): levels, fights, enemies, the boss, hazards, game over, music, pause and exit,
+// and the best-score upload, played through the scene as the example builds it. The player walks
+// with W/A/S/D and swings with J or the buttons.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -93,7 +94,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B1_level_1_cleared_by_the_sword_and_the_ladder_builds_level_2()
+    public void Level_1_cleared_by_the_sword_and_the_ladder_builds_level_2()
     {
         Start();
         Host.Wait(0.1f);
@@ -113,7 +114,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B2_the_attack_button_swings_the_sword_hurting_and_pushing_the_enemy()
+    public void The_attack_button_swings_the_sword_hurting_and_pushing_the_enemy()
     {
         Start();
         Until(() => Enemy() && Vector3.Distance(Enemy().transform.position, P.transform.position) <= 1, 5);
@@ -128,7 +129,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B3_sprint_speeds_up_for_half_a_second_unhurt_then_cools_down()
+    public void Sprint_speeds_up_for_half_a_second_unhurt_then_cools_down()
     {
         Start();
         Host.Wait(0.1f);
@@ -154,7 +155,7 @@ public class BattleTests
     [InlineData(3, typeof(Emeny_Ghost))]
     [InlineData(4, typeof(mage_Enemy))]
     [InlineData(5, typeof(Dun_Enemy))]
-    public void B4_each_enemy_kind_hurts_the_player_and_dies_counted(int kind, Type script)
+    public void Each_enemy_kind_hurts_the_player_and_dies_counted(int kind, Type script)
     {
         Start();
         Ctrl_Creat.ctrl.Emenys[0] = Ctrl_Creat.ctrl.Emenys[kind];
@@ -181,7 +182,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B5_a_shield_absorbs_a_hit_hits_shake_and_the_third_ends_the_game()
+    public void A_shield_absorbs_a_hit_hits_shake_and_the_third_ends_the_game()
     {
         Start();
         P.Dont_Injure_num = 1;
@@ -206,7 +207,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B6_level_20_brings_the_fallen_knight_whose_death_shows_the_ladder()
+    public void Level_20_brings_the_fallen_knight_whose_death_shows_the_ladder()
     {
         Start(seed: 7);
         Until(() => Enemy() != null, 3);
@@ -238,7 +239,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B7_a_spike_and_a_fire_hazard_hurt()
+    public void A_spike_and_a_fire_hazard_hurt()
     {
         Start();
         Host.Wait(0.1f);
@@ -267,7 +268,7 @@ public class BattleTests
     [Theory]
     [InlineData(200, 3)]
     [InlineData(0, 1)]
-    public void B11_a_later_game_over_draws_a_card_or_gold_and_sends_a_best_score(int kills, int seed)
+    public void A_later_game_over_draws_a_card_or_gold_and_sends_a_best_score(int kills, int seed)
     {
         string name = "骑士" + Guid.NewGuid().ToString("N").Substring(0, 8);
         HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new Dictionary<string, string> { { "name", name }, { "score", "0" } });
@@ -289,7 +290,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B11_restart_reloads_the_battle_and_exit_loads_the_city()
+    public void Restart_reloads_the_battle_and_exit_loads_the_city()
     {
         Start(1, null, "5");
         Scane_Mess kept = Scane_Mess.Instate;
@@ -313,7 +314,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B11_the_ad_revives_with_health_3_twice_then_ADEnd()
+    public void The_ad_revives_with_health_3_twice_then_ADEnd()
     {
         Start();
         Assert.True(AnyThinkAds.Api.ATRewardedVideo.Instance.hasAdReady("YOUR_REWARDED_PLACEMENT_ID"));
@@ -337,7 +338,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B12_music_pause_and_exit_in_battle()
+    public void Music_pause_and_exit_in_battle()
     {
         Start();
         Host.Wait(2);

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// B8 to B10: the hand, playing cards (DragUI), card drops; in scene 1 from its first level.
+// The hand, playing cards (DragUI), card drops; in scene 1 from its first level.
 public class CardTests
 {
     static StringWriter log;

@@ -55,7 +55,7 @@ public class CityTests
     static void Run(params string[] c) => City.Run(c);
 
     [Fact]
-    public void M1_Logo_plays_once_per_run_then_shows_the_views()
+    public void Logo_plays_once_per_run_then_shows_the_views()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 1");
@@ -72,7 +72,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M2_Keys_and_joystick_walk_and_walls_stop_the_joystick()
+    public void Keys_and_joystick_walk_and_walls_stop_the_joystick()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4", "key D 1");
@@ -90,7 +90,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M3_Music_button_mutes_saves_and_the_next_start_restores_it()
+    public void Music_button_mutes_saves_and_the_next_start_restores_it()
     {
         string save = City.SaveWith(s => { });
         City.Start(save);
@@ -112,7 +112,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M4_Pause_stops_both_clocks_until_continue_or_a_second_press()
+    public void Pause_stops_both_clocks_until_continue_or_a_second_press()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4", "click Stop_Button");
@@ -126,7 +126,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M5_Exit_prompt_stops_time_no_resumes_yes_reloads_the_city()
+    public void Exit_prompt_stops_time_no_resumes_yes_reloads_the_city()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4", "click Main_button");
@@ -146,7 +146,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M7_King_tells_a_short_story_or_asks_to_tell_a_long_one()
+    public void King_tells_a_short_story_or_asks_to_tell_a_long_one()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4");
@@ -182,7 +182,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M8_Castle_knight_offers_the_shop_and_shows_the_deck_view_only()
+    public void Castle_knight_offers_the_shop_and_shows_the_deck_view_only()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4");
@@ -199,7 +199,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M9_Shop_sells_a_normal_and_a_rare_pack_and_refuses_without_gold()
+    public void Shop_sells_a_normal_and_a_rare_pack_and_refuses_without_gold()
     {
         City.Start(City.SaveWith(s => s.Save_Data_Gold(1000)));
         Run("wait 4");
@@ -241,7 +241,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M10_Ad_pays_100_then_30_on_the_same_day()
+    public void Ad_pays_100_then_30_on_the_same_day()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4");
@@ -259,7 +259,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M11_Collection_loads_the_save_shows_details_and_switches_tabs()
+    public void Collection_loads_the_save_shows_details_and_switches_tabs()
     {
         City.Start(City.SaveWith(s =>
         {
@@ -289,7 +289,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M12_Starting_cards_fill_slots_and_come_back_after_a_restart()
+    public void Starting_cards_fill_slots_and_come_back_after_a_restart()
     {
         string save = City.SaveWith(s => s.Save_Data(new() { new Cards_Type { card_type = Card_Ctrl.Att_Card }, new Cards_Type { card_type = Card_Ctrl.Speedup } }));
         City.Start(save);
@@ -313,7 +313,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M14_Start_zone_opens_the_start_panel_and_loads_the_battle_with_the_cards()
+    public void Start_zone_opens_the_start_panel_and_loads_the_battle_with_the_cards()
     {
         City.Start(City.SaveWith(s => s.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card, card2 = Card_Ctrl.Noon, card3 = Card_Ctrl.Att_Card })));
         Run("wait 4");
@@ -337,7 +337,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M15_Townsfolk_walk_talk_and_light_up_near_the_player()
+    public void Townsfolk_walk_talk_and_light_up_near_the_player()
     {
         City.Start(City.SaveWith(s => { }));
         GameObject figure = Game.Find("Figure");
@@ -371,7 +371,7 @@ public class CityTests
     }
 
     [Fact]
-    public void M16_Gold_view_follows_the_gold_and_play_time_is_kept()
+    public void Gold_view_follows_the_gold_and_play_time_is_kept()
     {
         string save = City.SaveWith(s => s.Save_Data_Gold(42));
         City.Start(save);
@@ -389,7 +389,7 @@ public class CityTests
     }
 
     [Fact]
-    public void X2_Red_packet_calls_the_android_activity()
+    public void Red_packet_calls_the_android_activity()
     {
         City.Start(City.SaveWith(s => { }));
         Run("wait 4");

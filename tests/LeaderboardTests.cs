@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// M6 and M13: the first-run name and the leaderboard panel, against the leaderboard stand-in.
+// The first-run name and the leaderboard panel, against the leaderboard stand-in.
 public class LeaderboardTests
 {
     static readonly Func<string, string> T = City.T;
@@ -63,7 +63,7 @@ public class LeaderboardTests
     }
 
     [Fact]
-    public void M6_First_run_name_warns_refuses_a_taken_one_and_saves_a_fresh_one()
+    public void First_run_name_warns_refuses_a_taken_one_and_saves_a_fresh_one()
     {
         string taken = Unique("老骑士"), fresh = Unique("新骑士");
         Post("/Updata_Myself_Rank", taken, 5);
@@ -86,7 +86,7 @@ public class LeaderboardTests
     }
 
     [Fact]
-    public void M6_With_the_server_down_a_new_name_stays_unsaved()
+    public void With_the_server_down_a_new_name_stays_unsaved()
     {
         ServerDown(() =>
         {
@@ -113,7 +113,7 @@ public class LeaderboardTests
     }
 
     [Fact]
-    public void M13_Leaderboard_panel_shows_the_rows_and_the_players_rank()
+    public void Leaderboard_panel_shows_the_rows_and_the_players_rank()
     {
         string me = Unique("排行"), top = Unique("榜首");
         Post("/Updata_Myself_Rank", me, 0);
@@ -137,7 +137,7 @@ public class LeaderboardTests
 
     // A server slower than the panel's 3 s: the rows come once it has answered.
     [Fact]
-    public void M13_A_slow_server_fills_the_panel_once_it_answers()
+    public void A_slow_server_fills_the_panel_once_it_answers()
     {
         string me = Unique("慢网");
         Post("/Updata_Myself_Rank", me, 7);
@@ -156,7 +156,7 @@ public class LeaderboardTests
     }
 
     [Fact]
-    public void M13_With_the_server_down_the_panel_stays_as_it_was()
+    public void With_the_server_down_the_panel_stays_as_it_was()
     {
         ServerDown(() =>
         {

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// X1: each value in its own encrypted file; first-run defaults.
+// Each value in its own encrypted file; first-run defaults.
 public class SaveTests
 {
     static Save NewSave(string folder)

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// T1: the tutorial (scene 2), from a new player's accepted name to the return to scene 0 and the
+// The tutorial (scene 2), from a new player's accepted name to the return to scene 0 and the
 // best score on the leaderboard.
 public class TutorialTests
 {
