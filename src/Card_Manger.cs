@@ -65,9 +65,9 @@ public class Card_Manger : MonoBehaviour
         // Enum.GetNames lists names in order of their underlying value. Indices from
         // Get_card_index depend on this order and on the list being empty beforehand, because
         // entries already set in the inspector would shift every index.
-        foreach (string idnex in Enum.GetNames(typeof(Card_Ctrl)))
+        foreach (string name in Enum.GetNames(typeof(Card_Ctrl)))
         {
-            Card_type_list.Add(idnex);
+            Card_type_list.Add(name);
         }
        
        
@@ -152,24 +152,24 @@ public class Card_Manger : MonoBehaviour
         // four.
         if (New_Cardslist.Count + Instance.Cards.Length < 4)
         {
-           Vector3 wo = Camera.main.WorldToScreenPoint(pos.transform.position);
-           GameObject tmeps = Instantiate(New_Card);
-           tmeps.transform.parent = transform.parent.transform;
+           Vector3 screen_Pos = Camera.main.WorldToScreenPoint(pos.transform.position);
+           GameObject flying_Card = Instantiate(New_Card);
+           flying_Card.transform.parent = transform.parent.transform;
           
-           tmeps.GetComponent<Go_CardPack>().Go_Cards(wo,type);
-           New_Cardslist.Add(tmeps);
+           flying_Card.GetComponent<Go_CardPack>().Go_Cards(screen_Pos,type);
+           New_Cardslist.Add(flying_Card);
         }
 
         // With a full hand and nothing in flight, one extra card is still spawned. It is the only
         // way to get a card while holding four.
         if (New_Cardslist.Count == 0 && Instance.Cards.Length == 4)
         {
-            Vector3 wo = Camera.main.WorldToScreenPoint(pos.transform.position);
-            GameObject tmeps = Instantiate(New_Card);
-            tmeps.transform.parent = transform.parent.transform;
+            Vector3 screen_Pos = Camera.main.WorldToScreenPoint(pos.transform.position);
+            GameObject flying_Card = Instantiate(New_Card);
+            flying_Card.transform.parent = transform.parent.transform;
           
-            tmeps.GetComponent<Go_CardPack>().Go_Cards(wo,type);
-            New_Cardslist.Add(tmeps);
+            flying_Card.GetComponent<Go_CardPack>().Go_Cards(screen_Pos,type);
+            New_Cardslist.Add(flying_Card);
         }
 
       

@@ -16,9 +16,9 @@ public class Cards_Static : MonoBehaviour
     {
         // The detail panel is looked up once here; the click shows whatever card was last set
         // through Set_Card.
-        Card_Mess_Ctrl Card_Mess = FindObjectOfType<Card_Mess_Ctrl>();
+        Card_Mess_Ctrl card_Mess_Ctrl = FindObjectOfType<Card_Mess_Ctrl>();
         Do_button.onClick.AddListener(()=> {
-            Card_Mess.Cards_Set(cardmess.image, cardmess.Cards_Name, cardmess.Card_mess, cardmess.Card_Boom,cardmess.Tile,Cards_Type);
+            card_Mess_Ctrl.Cards_Set(cardmess.image, cardmess.Cards_Name, cardmess.Card_mess, cardmess.Card_Boom,cardmess.Tile,Cards_Type);
         });
     }
     private void Update()

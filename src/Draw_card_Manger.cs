@@ -207,10 +207,10 @@ public class Draw_card_Manger : MonoBehaviour, ATSDKInitListener, ATRewardedVide
                                 {
                                     Qua_image.gameObject.SetActive(true);
                                     Card_quality.DOText(Qua, 0.3f);
-                                    Image iamge = ZZ_Card.GetComponent<Image>();
+                                    Image image = ZZ_Card.GetComponent<Image>();
                                     // The material is copied before the outline colour is tweened,
                                     // so the shared material asset is not changed.
-                                    ZZ_Card.GetComponent<Image>().material = new Material(iamge.material);
+                                    ZZ_Card.GetComponent<Image>().material = new Material(image.material);
                                     ZZ_Card.GetComponent<Image>().material.DOColor(card_color, "_outlinebasecolor", 0.6f);
 
                                 }

@@ -370,20 +370,20 @@ public class Game_Manger : MonoBehaviour
             //刷新贡献
             End_Panel.GetComponent<Draw_card_Manger>().SetProGess(Total.total.Get_pro(), Total.total.Get_Scorce());
 
-            int ss=Total.total.Get_Scorce();
+            int score=Total.total.Get_Scorce();
 
-            if (ss> Scane_Mess.Instate.MaxScore)
+            if (score> Scane_Mess.Instate.MaxScore)
             {
                 print("执行最高分了");
                 NewMax.SetActive(true);
 
-                Scane_Mess.Instate.MaxScore = ss;
-                Save.Instance.Save_Data_Max(ss);
+                Scane_Mess.Instate.MaxScore = score;
+                Save.Instance.Save_Data_Max(score);
                 //更新最高分
                 string addUrl = @"http://203.0.113.10:80/Update_Mysele_Score";
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 dic.Add("name", Scane_Mess.Instate.Name);
-                dic.Add("score", ss.ToString());
+                dic.Add("score", score.ToString());
                 try
                 {
                     Thread th2 = new Thread(() => {
