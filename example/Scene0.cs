@@ -76,7 +76,7 @@ public static class Scene0
             p.Weaspon = weapon;
             p.weaspon_rand = weapon.GetComponent<SpriteRenderer>();
             p.Weaspons = Make.Sprites("武器", 3);
-            p.layer = LayerMask.GetMask("Wall");
+            p.layer = Battle.Walls;
         });
         Make.Add<Player_main_Ctiy>(player);
         Timeline timeline = Battle.Clocked(player, "Player");
